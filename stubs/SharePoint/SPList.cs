@@ -1,0 +1,102 @@
+// Stand-in for SharePoint's SPList and SPListCollection: lists of a web in the farm file.
+using System;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace Microsoft.SharePoint
+{
+    public class SPListCollection
+    {
+        readonly SPWeb web;
+
+        internal SPListCollection(SPWeb web)
+        {
+            this.web = web;
+        }
+
+        public SPList this[string strListName]
+        {
+            get
+            {
+                XElement list = web.Element.Elements("List")
+                    .FirstOrDefault(l => string.Equals(l.Get("Title"), strListName, StringComparison.OrdinalIgnoreCase));
+                if (list == null)
+                    throw new ArgumentException("List '" + strListName + "' does not exist at site with URL '" + web.Url + "'.");
+                return new SPList(web, list);
+            }
+        }
+
+        public SPList this[Guid uniqueID]
+        {
+            get
+            {
+                XElement list = web.Element.Elements("List").FirstOrDefault(l => l.Id() == uniqueID);
+                if (list == null)
+                    throw new SPException("List does not exist.");
+                return new SPList(web, list);
+            }
+        }
+
+        public Guid Add(string title, string description, SPListTemplateType templateType)
+        {
+            Guid id = Guid.NewGuid();
+            web.Element.Add(new XElement("List", new XAttribute("Id", id), new XAttribute("Title", title),
+                new XAttribute("Description", description), new XAttribute("Template", templateType),
+                new XAttribute("OnQuickLaunch", false)));
+            FarmStore.Save();
+            return id;
+        }
+    }
+
+    public class SPList
+    {
+        internal readonly XElement Element;
+        bool onQuickLaunch;
+
+        internal SPList(SPWeb web, XElement element)
+        {
+            ParentWeb = web;
+            Element = element;
+            onQuickLaunch = (bool?)element.Attribute("OnQuickLaunch") ?? false;
+        }
+
+        public SPWeb ParentWeb { get; private set; }
+
+        public Guid ID { get { return Element.Id(); } }
+
+        public string Title { get { return Element.Get("Title"); } }
+
+        public bool OnQuickLaunch
+        {
+            get { return onQuickLaunch; }
+            set { onQuickLaunch = value; }
+        }
+
+        public void Update()
+        {
+            Element.SetAttributeValue("OnQuickLaunch", onQuickLaunch);
+            FarmStore.Save();
+        }
+
+        public void Delete()
+        {
+            Element.Remove();
+            FarmStore.Save();
+        }
+    }
+
+    public enum SPListTemplateType
+    {
+        GenericList = 100,
+        DocumentLibrary = 101,
+        Events = 106,
+        Tasks = 107
+    }
+
+    public class SPException : Exception
+    {
+        public SPException(string message) : base(message)
+        {
+        }
+    }
+}

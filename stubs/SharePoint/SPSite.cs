@@ -1,0 +1,56 @@
+// Stand-in for SharePoint's SPSite: a site collection of the farm file.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace Microsoft.SharePoint
+{
+    public class SPSite : IDisposable
+    {
+        readonly string requestedUrl;
+        internal readonly XElement Element;
+
+        public SPSite(string requestUrl)
+        {
+            requestedUrl = requestUrl;
+            Element = FarmStore.FindSite(requestUrl);
+        }
+
+        public string Url { get { return Element.Get("Url"); } }
+
+        public SPWeb RootWeb { get { return new SPWeb(this, Element.Element("Web")); } }
+
+        // The deepest web under the URL this site was opened with.
+        public SPWeb OpenWeb()
+        {
+            XElement web = Element.Descendants("Web")
+                .Where(w => FarmStore.IsUnder(requestedUrl, w.Get("Url")))
+                .OrderByDescending(w => w.Get("Url").Length).First();
+            return new SPWeb(this, web);
+        }
+
+        // The site-scoped features of this site collection; with needsUpgrade, those whose
+        // installed version is below their definition's.
+        public IEnumerable<SPFeature> QueryFeatures(SPFeatureScope scope, bool needsUpgrade)
+        {
+            if (scope != SPFeatureScope.Site)
+                return new SPFeature[0];
+            return Element.Elements("Feature").Select(f => new SPFeature(this, f))
+                .Where(f => !needsUpgrade || f.Version < f.Definition.Version).ToList();
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public enum SPFeatureScope
+    {
+        ScopeInvalid = -1,
+        Farm = 0,
+        WebApplication = 1,
+        Site = 2,
+        Web = 3
+    }
+}

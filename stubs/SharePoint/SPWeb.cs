@@ -1,0 +1,29 @@
+// Stand-in for SharePoint's SPWeb: a web of the farm file.
+using System;
+using System.Xml.Linq;
+
+namespace Microsoft.SharePoint
+{
+    public class SPWeb : IDisposable
+    {
+        internal readonly XElement Element;
+
+        internal SPWeb(SPSite site, XElement element)
+        {
+            Site = site;
+            Element = element;
+        }
+
+        public SPSite Site { get; private set; }
+
+        public string Title { get { return Element.Get("Title"); } }
+
+        public string Url { get { return Element.Get("Url"); } }
+
+        public SPListCollection Lists { get { return new SPListCollection(this); } }
+
+        public void Dispose()
+        {
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Xml.Linq;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ObbeNor.Tests
+{
+    // A fresh copy of the sample farm for one test, named by SP_FARM; and a way to run a console
+    // program of the project with its output captured.
+    public sealed class Farm : IDisposable
+    {
+        public readonly string Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "farm-" + Guid.NewGuid() + ".xml");
+
+        public Farm()
+        {
+            File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "farm.xml"), Path);
+            Environment.SetEnvironmentVariable("SP_FARM", Path);
+        }
+
+        public XElement Load()
+        {
+            return XDocument.Load(Path).Root;
+        }
+
+        public static string Run(string assemblyFile, params string[] args)
+        {
+            Assembly assembly = Assembly.LoadFrom(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, assemblyFile));
+            TextWriter saved = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                MethodInfo main = assembly.EntryPoint;
+                main.Invoke(null, main.GetParameters().Length == 0 ? null : new object[] { args });
+            }
+            finally
+            {
+                Console.SetOut(saved);
+            }
+            return output.ToString();
+        }
+
+        public void Dispose()
+        {
+            File.Delete(Path);
+        }
+    }
+}
