@@ -66,6 +66,19 @@ namespace Microsoft.SharePoint
 
         public string Title { get { return Element.Get("Title"); } }
 
+        public SPListItemCollection Items { get { return new SPListItemCollection(this); } }
+
+        // The internal name of a field given by internal or display name; Title is always there.
+        internal string FieldName(string name)
+        {
+            if (name == "Title")
+                return name;
+            XElement field = Element.Elements("Field").FirstOrDefault(f => f.Get("Name") == name || f.Get("DisplayName") == name);
+            if (field == null)
+                throw new ArgumentException("Value does not fall within the expected range.");
+            return field.Get("Name");
+        }
+
         public bool OnQuickLaunch
         {
             get { return onQuickLaunch; }

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using Microsoft.SharePoint.Administration;
 
 namespace Microsoft.SharePoint
 {
@@ -18,6 +19,8 @@ namespace Microsoft.SharePoint
         }
 
         public string Url { get { return Element.Get("Url"); } }
+
+        public SPWebApplication WebApplication { get { return new SPWebApplication(Element.Parent); } }
 
         public SPWeb RootWeb { get { return new SPWeb(this, Element.Element("Web")); } }
 

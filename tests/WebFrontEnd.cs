@@ -1,0 +1,61 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Threading;
+using Xunit;
+
+namespace ObbeNor.Tests
+{
+    // The web front end stand-in (stubs/SharePointWeb/serve) on its own copy of the sample farm.
+    public sealed class WebFrontEnd : IDisposable
+    {
+        const int Port = 18080;
+        readonly Process process;
+        public readonly Farm Farm = new Farm();
+
+        public WebFrontEnd()
+        {
+            var start = new ProcessStartInfo("setsid", "bash " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "SharePointWeb", "serve"))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            start.EnvironmentVariables["SP_FARM"] = Farm.Path;
+            start.EnvironmentVariables["SP_WEB_PORT"] = Port.ToString();
+            process = Process.Start(start);
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            for (int i = 0; i < 60; i++)
+            {
+                try
+                {
+                    Get("portal.example/WebPart.aspx?part=ShowWelcome");
+                    return;
+                }
+                catch (WebException)
+                {
+                    Thread.Sleep(1000);
+                }
+            }
+        }
+
+        public string Get(string path)
+        {
+            using (var client = new WebClient())
+                return client.DownloadString("http://127.0.0.1:" + Port + "/" + path);
+        }
+
+        public void Dispose()
+        {
+            Process.Start("kill", "-TERM -- -" + process.Id).WaitForExit();
+            Farm.Dispose();
+        }
+    }
+
+    [CollectionDefinition("web")]
+    public class WebCollection : ICollectionFixture<WebFrontEnd>
+    {
+    }
+}
