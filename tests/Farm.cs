@@ -13,6 +13,7 @@ namespace ObbeNor.Tests
     public sealed class Farm : IDisposable
     {
         public readonly string Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "farm-" + Guid.NewGuid() + ".xml");
+        readonly string previous = Environment.GetEnvironmentVariable("SP_FARM");
 
         public Farm()
         {
@@ -46,6 +47,7 @@ namespace ObbeNor.Tests
         public void Dispose()
         {
             File.Delete(Path);
+            Environment.SetEnvironmentVariable("SP_FARM", previous);
         }
     }
 }

@@ -7,15 +7,20 @@ using Xunit;
 
 namespace ObbeNor.Tests
 {
-    // The web front end stand-in (stubs/SharePointWeb/serve) on its own copy of the sample farm.
+    // The web front end stand-in (stubs/SharePointWeb/serve) on its own copy of the sample farm,
+    // and the SQL Server stand-in with the NWind catalog.
     public sealed class WebFrontEnd : IDisposable
     {
         const int Port = 18080;
-        readonly Process process;
+        public const string NWind = "Data Source=127.0.0.1,14330;Initial Catalog=NWind;User ID=sa;Password=sa";
+        readonly Process process, sqlServer;
         public readonly Farm Farm = new Farm();
 
         public WebFrontEnd()
         {
+            var sql = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SqlServer.exe")) { UseShellExecute = false };
+            sql.EnvironmentVariables["SQL_PORT"] = "14330";
+            sqlServer = Process.Start(sql);
             var start = new ProcessStartInfo("setsid", "bash " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "SharePointWeb", "serve"))
             {
                 UseShellExecute = false,
@@ -50,6 +55,7 @@ namespace ObbeNor.Tests
         public void Dispose()
         {
             Process.Start("kill", "-TERM -- -" + process.Id).WaitForExit();
+            sqlServer.Kill();
             Farm.Dispose();
         }
     }

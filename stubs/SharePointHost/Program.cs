@@ -47,6 +47,8 @@ namespace SharePointHost
                 object parent = site;
                 if (scope == "web")
                     parent = site.OpenWeb();
+                else if (scope == "webapp")
+                    parent = site.WebApplication;
                 var properties = new SPFeatureReceiverProperties { Feature = new SPFeature(parent, null) };
                 if (action == "activate")
                     receiver.FeatureActivated(properties);
