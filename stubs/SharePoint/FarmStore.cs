@@ -4,7 +4,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Xml.Linq;
+
+[assembly: InternalsVisibleTo("SharePointHost")]
 
 namespace Microsoft.SharePoint
 {
@@ -65,6 +69,27 @@ namespace Microsoft.SharePoint
         {
             string a = url.TrimEnd('/') + "/", b = baseUrl.TrimEnd('/') + "/";
             return a.StartsWith(b, StringComparison.OrdinalIgnoreCase);
+        }
+
+        // A plug-in type by its full or short name, from the assemblies in the output folder.
+        public static Type FindType(string name)
+        {
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Concat(Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.exe")))
+            {
+                Type[] types;
+                try
+                {
+                    types = Assembly.LoadFrom(file).GetTypes();
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
+                Type type = types.FirstOrDefault(t => t.FullName == name || t.Name == name);
+                if (type != null)
+                    return type;
+            }
+            throw new TypeLoadException("Type not found: " + name);
         }
 
         public static string Get(this XElement element, string name, string defaultValue = null)

@@ -79,6 +79,34 @@ namespace Microsoft.SharePoint
             return field.Get("Name");
         }
 
+        internal string FieldName(Guid id)
+        {
+            XElement field = Element.Elements("Field").FirstOrDefault(f => f.Id() == id);
+            if (field == null)
+                throw new ArgumentException("Value does not fall within the expected range.");
+            return field.Get("Name");
+        }
+
+        public SPListItem GetItemById(int id)
+        {
+            XElement item = Element.Elements("Item").FirstOrDefault(i => (int)i.Attribute("Id") == id);
+            if (item == null)
+                throw new ArgumentException("Item does not exist. It may have been deleted by another user.");
+            return new SPListItem(this, item);
+        }
+
+        // A new item with the given values (by attribute name), saved.
+        internal SPListItem AddItem(params object[] namesAndValues)
+        {
+            int id = Element.Elements("Item").Select(i => (int)i.Attribute("Id")).DefaultIfEmpty(0).Max() + 1;
+            var element = new XElement("Item", new XAttribute("Id", id));
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+                element.SetAttributeValue((string)namesAndValues[i], namesAndValues[i + 1]);
+            Element.Add(element);
+            FarmStore.Save();
+            return new SPListItem(this, element);
+        }
+
         public bool OnQuickLaunch
         {
             get { return onQuickLaunch; }
@@ -103,7 +131,8 @@ namespace Microsoft.SharePoint
         GenericList = 100,
         DocumentLibrary = 101,
         Events = 106,
-        Tasks = 107
+        Tasks = 107,
+        WorkflowHistory = 140
     }
 
     public class SPException : Exception

@@ -1,9 +1,12 @@
 // Stand-in for SharePoint's SPListItem and SPListItemCollection: items of a list in the farm
-// file, their field values kept as attributes named by the fields' internal names.
+// file, their field values kept as attributes named by the fields' internal names
+// (List/Field: Id, Name, DisplayName, Type).
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
+using Microsoft.SharePoint.Workflow;
 
 namespace Microsoft.SharePoint
 {
@@ -34,11 +37,48 @@ namespace Microsoft.SharePoint
 
         public SPList ParentList { get; private set; }
 
+        public int ID { get { return (int)Element.Attribute("Id"); } }
+
         public string Title { get { return (string)this["Title"]; } }
 
         public object this[string fieldName]
         {
-            get { return Element.Get(ParentList.FieldName(fieldName)); }
+            get { return GetValue(ParentList.FieldName(fieldName)); }
+            set { SetValue(ParentList.FieldName(fieldName), value); }
+        }
+
+        public object this[Guid fieldId]
+        {
+            get { return GetValue(ParentList.FieldName(fieldId)); }
+            set { SetValue(ParentList.FieldName(fieldId), value); }
+        }
+
+        // The stored text converted to the field's type: Number as double, Integer and ModStat
+        // as int, anything else as text.
+        object GetValue(string name)
+        {
+            string text = Element.Get(name);
+            XElement field = ParentList.Element.Elements("Field").FirstOrDefault(f => f.Get("Name") == name);
+            string type = field == null ? "Text" : field.Get("Type", "Text");
+            if (text == null)
+                return null;
+            if (type == "Number")
+                return double.Parse(text, CultureInfo.InvariantCulture);
+            if (type == "Integer" || type == "ModStat")
+                return int.Parse(text, CultureInfo.InvariantCulture);
+            return text;
+        }
+
+        void SetValue(string name, object value)
+        {
+            Element.SetAttributeValue(name, value == null ? null : Convert.ToString(value, CultureInfo.InvariantCulture));
+        }
+
+        // Saves the item; the workflows running on it get the change.
+        public void Update()
+        {
+            FarmStore.Save();
+            SPWorkflowManager.ItemChanged(this);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for SharePoint's SPUser: a user of the farm file (Farm/User: Login, Name).
+// Stand-in for SharePoint's SPUser: a user of the farm file (Farm/User: Login, Name, Email).
 using System.Xml.Linq;
 
 namespace Microsoft.SharePoint
@@ -15,5 +15,7 @@ namespace Microsoft.SharePoint
         public string LoginName { get { return Element.Get("Login"); } }
 
         public string Name { get { return Element.Get("Name"); } }
+
+        public string Email { get { return Element.Get("Email"); } }
     }
 }

@@ -1,8 +1,9 @@
-// Stand-in for SharePoint's sandboxed code service: the farm's user code service with its
+// Stand-in for SharePoint's utilities (SPUtility) and its sandboxed code service: the farm's user code service with its
 // registered full-trust proxy operations (Farm/UserCodeService/ProxyOperationType), and the
 // operations that sandboxed code runs through SPUtility.ExecuteRegisteredProxyOperation.
 using System;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Microsoft.SharePoint.UserCode;
@@ -96,6 +97,17 @@ namespace Microsoft.SharePoint.Utilities
                 return null;
             var operation = (SPProxyOperation)Activator.CreateInstance(Type.GetType(typeName + ", " + assemblyName, true));
             return operation.Execute(args);
+        }
+
+        // Writes the mail as a file into the drop folder (SP_MAIL_DROP, default maildrop in the
+        // working folder), the stand-in for the farm's outgoing mail server.
+        public static bool SendEmail(SPWeb web, bool fAppendHtmlTag, bool fHtmlEncode, string to, string subject, string htmlBody, bool fAppendFooter)
+        {
+            string folder = Path.GetFullPath(Environment.GetEnvironmentVariable("SP_MAIL_DROP") ?? "maildrop");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, DateTime.UtcNow.ToString("yyyyMMddHHmmssfff") + "-" + Guid.NewGuid().ToString("N") + ".eml"),
+                "To: " + to + "\r\nSubject: " + subject + "\r\nContent-Type: text/html\r\n\r\n" + htmlBody + "\r\n");
+            return true;
         }
     }
 }

@@ -1,27 +1,48 @@
 // Stand-in for the SharePoint host: a console that does SharePoint's part for the plug-ins,
 // one verb a kind of plug-in, generic by type name. Verbs run left to right in one process:
 //   feature activate|deactivate <receiver type> <url> [site|web|webapp]
+//   start <workflow type> <web url> [<list title> <item id>] [association=<text|@file>] [initiation=<text|@file>]
+//   item <web url> <list title> <item id> <field>=<value>...   (saves the item as a user would)
+//   wait [<seconds>]   (until the running workflows are idle; with seconds, until they end)
+//   history <web url>
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Microsoft.SharePoint;
+using Microsoft.SharePoint.Workflow;
 
 namespace SharePointHost
 {
     public static class Program
     {
+        static readonly string[] Verbs = { "feature", "start", "item", "wait", "history" };
+
         public static int Main(string[] args)
         {
-            var queue = new Queue<string>(args);
-            while (queue.Count > 0)
+            int i = 0;
+            while (i < args.Length)
             {
-                string verb = queue.Dequeue();
+                string verb = args[i++];
+                var arguments = new List<string>();
+                while (i < args.Length && !Verbs.Contains(args[i]))
+                    arguments.Add(args[i++]);
                 switch (verb)
                 {
                     case "feature":
-                        Feature(queue.Dequeue(), queue.Dequeue(), queue.Dequeue(), NextOptional(queue, "site"));
+                        Feature(arguments[0], arguments[1], arguments[2], arguments.Count > 3 ? arguments[3] : "site");
+                        break;
+                    case "start":
+                        Start(arguments);
+                        break;
+                    case "item":
+                        Item(arguments);
+                        break;
+                    case "wait":
+                        Wait(arguments);
+                        break;
+                    case "history":
+                        History(arguments[0]);
                         break;
                     default:
                         Console.Error.WriteLine("Unknown verb: " + verb);
@@ -31,17 +52,9 @@ namespace SharePointHost
             return 0;
         }
 
-        // The next argument when it is not a verb, else the default.
-        static string NextOptional(Queue<string> queue, string defaultValue)
-        {
-            return queue.Count > 0 && !Verbs.Contains(queue.Peek()) ? queue.Dequeue() : defaultValue;
-        }
-
-        static readonly string[] Verbs = { "feature" };
-
         static void Feature(string action, string typeName, string url, string scope)
         {
-            var receiver = (SPFeatureReceiver)Activator.CreateInstance(FindType(typeName));
+            var receiver = (SPFeatureReceiver)Activator.CreateInstance(FarmStore.FindType(typeName));
             using (SPSite site = new SPSite(url))
             {
                 object parent = site;
@@ -58,25 +71,52 @@ namespace SharePointHost
             Console.WriteLine("Feature {0}d: {1} on {2}", action, typeName, url);
         }
 
-        // A plug-in type by its full or short name, from the assemblies in the output folder.
-        public static Type FindType(string name)
+        // The name=value arguments, with @file values read from the file.
+        static Dictionary<string, string> Options(IEnumerable<string> arguments)
         {
-            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
+            return arguments.Where(a => a.Contains("=")).ToDictionary(a => a.Substring(0, a.IndexOf('=')), a =>
             {
-                Type[] types;
-                try
-                {
-                    types = Assembly.LoadFrom(file).GetTypes();
-                }
-                catch (Exception)
-                {
-                    continue;
-                }
-                Type type = types.FirstOrDefault(t => t.FullName == name || t.Name == name);
-                if (type != null)
-                    return type;
-            }
-            throw new TypeLoadException("Type not found: " + name);
+                string value = a.Substring(a.IndexOf('=') + 1);
+                return value.StartsWith("@") ? File.ReadAllText(value.Substring(1)) : value;
+            });
+        }
+
+        static void Start(List<string> arguments)
+        {
+            Type type = FarmStore.FindType(arguments[0]);
+            SPWeb web = new SPSite(arguments[1]).OpenWeb();
+            List<string> positional = arguments.Where(a => !a.Contains("=")).ToList();
+            Dictionary<string, string> options = Options(arguments);
+            object context = web;
+            if (positional.Count > 3)
+                context = web.Lists[positional[2]].GetItemById(int.Parse(positional[3]));
+            string association, initiation;
+            options.TryGetValue("association", out association);
+            options.TryGetValue("initiation", out initiation);
+            SPWorkflow workflow = SPWorkflowManager.Start(type, context, association, initiation);
+            Console.WriteLine("Started workflow {0} ({1})", workflow.InstanceId, type.Name);
+        }
+
+        static void Item(List<string> arguments)
+        {
+            SPListItem item = new SPSite(arguments[0]).OpenWeb().Lists[arguments[1]].GetItemById(int.Parse(arguments[2]));
+            foreach (KeyValuePair<string, string> value in Options(arguments.Skip(3)))
+                item[value.Key] = value.Value;
+            item.Update();
+            Console.WriteLine("Item {0} of {1} saved", item.ID, arguments[1]);
+        }
+
+        static void Wait(List<string> arguments)
+        {
+            bool untilEnd = arguments.Count > 0;
+            TimeSpan timeout = untilEnd ? TimeSpan.FromSeconds(double.Parse(arguments[0])) : TimeSpan.FromMinutes(5);
+            Console.WriteLine(SPWorkflowManager.WaitAll(timeout, untilEnd) ? "Workflows are " + (untilEnd ? "done" : "idle") : "Workflows still running");
+        }
+
+        static void History(string url)
+        {
+            foreach (SPListItem entry in new SPSite(url).OpenWeb().Lists["Workflow History"].Items)
+                Console.WriteLine("{0} {1}: {2}", entry.Element.Get("Occurred"), entry.Element.Get("Event"), entry.Element.Get("Description"));
         }
     }
 }
