@@ -12,6 +12,7 @@ namespace ObbeNor.SP2010.FormsApprovalWorkflow.OffersApprovalWorkflow
     using Microsoft.SharePoint;
     using Microsoft.SharePoint.Workflow;
     using Microsoft.SharePoint.WorkflowActions;
+    using ObbeNor.SP2010.CRMOffersApproval;
 
     public sealed partial class OffersApprovalWorkflow : SequentialWorkflowActivity
     {

@@ -1,5 +1,6 @@
 // Stand-in for SharePoint's SPList and SPListCollection: lists of a web in the farm file.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -67,6 +68,11 @@ namespace Microsoft.SharePoint
         public string Title { get { return Element.Get("Title"); } }
 
         public SPListItemCollection Items { get { return new SPListItemCollection(this); } }
+
+        public IEnumerable<Workflow.SPWorkflowAssociation> WorkflowAssociations
+        {
+            get { return Element.Elements("WorkflowAssociation").Select(a => new Workflow.SPWorkflowAssociation(a)).ToList(); }
+        }
 
         // The internal name of a field given by internal or display name; Title is always there.
         internal string FieldName(string name)

@@ -19,6 +19,11 @@ namespace Microsoft.SharePoint
             this.list = list;
         }
 
+        public SPListItem this[int index]
+        {
+            get { return new SPListItem(list, list.Element.Elements("Item").ElementAt(index)); }
+        }
+
         public IEnumerator GetEnumerator()
         {
             return list.Element.Elements("Item").Select(i => new SPListItem(list, i)).ToList().GetEnumerator();
@@ -72,6 +77,23 @@ namespace Microsoft.SharePoint
         void SetValue(string name, object value)
         {
             Element.SetAttributeValue(name, value == null ? null : Convert.ToString(value, CultureInfo.InvariantCulture));
+        }
+
+        // The workflows started on this item.
+        public SPWorkflowCollection Workflows
+        {
+            get
+            {
+                return new SPWorkflowCollection(ParentList.ParentWeb.Element.Elements("Workflow")
+                    .Where(w => w.Get("ListId") == ParentList.ID.ToString() && w.Get("ItemId") == ID.ToString())
+                    .Select(w => new SPWorkflow(ParentList.ParentWeb, w)));
+            }
+        }
+
+        // Saves the item without raising any event.
+        public void SystemUpdate()
+        {
+            FarmStore.Save();
         }
 
         // Saves the item; the workflows running on it get the change.

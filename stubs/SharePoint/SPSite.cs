@@ -22,6 +22,8 @@ namespace Microsoft.SharePoint
 
         public SPWebApplication WebApplication { get { return new SPWebApplication(Element.Parent); } }
 
+        public Workflow.SPWorkflowManager WorkflowManager { get { return new Workflow.SPWorkflowManager(); } }
+
         public SPWeb RootWeb { get { return new SPWeb(this, Element.Element("Web")); } }
 
         // The deepest web under the URL this site was opened with.

@@ -10,7 +10,7 @@ using System.Linq;
 using System.Workflow.Activities;
 using System.Workflow.Runtime;
 using System.Xml.Linq;
-using Microsoft.SharePoint.WorkflowActions;
+using Microsoft.SharePoint.Administration;
 
 namespace Microsoft.SharePoint.Workflow
 {
@@ -78,7 +78,127 @@ namespace Microsoft.SharePoint.Workflow
 
         public Guid InstanceId { get { return new Guid(Element.Get("InstanceId")); } }
 
+        public Guid AssociationId { get { return new Guid(Element.Get("AssociationId", Guid.Empty.ToString())); } }
+
+        public SPWorkflowState InternalState
+        {
+            get { return Element.Get("State") == "Running" ? SPWorkflowState.Running : SPWorkflowState.Completed; }
+        }
+
         public SPWeb ParentWeb { get; private set; }
+    }
+
+    [Flags]
+    public enum SPWorkflowState
+    {
+        None = 0,
+        Locked = 1,
+        Running = 2,
+        Completed = 4,
+        Cancelled = 8
+    }
+
+    public enum SPWorkflowAssignedToFilter
+    {
+        None,
+        CurrentUser
+    }
+
+    public class SPWorkflowFilter
+    {
+        public SPWorkflowFilter(SPWorkflowState inclusiveFilterStates, SPWorkflowState exclusiveFilterStates, SPWorkflowAssignedToFilter assignedTo)
+        {
+            InclusiveFilterStates = inclusiveFilterStates;
+            ExclusiveFilterStates = exclusiveFilterStates;
+            AssignedTo = assignedTo;
+        }
+
+        public SPWorkflowState InclusiveFilterStates { get; private set; }
+
+        public SPWorkflowState ExclusiveFilterStates { get; private set; }
+
+        public SPWorkflowAssignedToFilter AssignedTo { get; private set; }
+    }
+
+    public class SPWorkflowCollection : List<SPWorkflow>
+    {
+        internal SPWorkflowCollection(IEnumerable<SPWorkflow> workflows) : base(workflows)
+        {
+        }
+    }
+
+    public class SPWorkflowTaskCollection : List<SPWorkflowTask>
+    {
+        internal SPWorkflowTaskCollection(IEnumerable<SPWorkflowTask> tasks) : base(tasks)
+        {
+        }
+    }
+
+    // A workflow association of a list: List/WorkflowAssociation with Id, Name, Type, AssociationData.
+    public class SPWorkflowAssociation
+    {
+        internal readonly XElement Element;
+
+        internal SPWorkflowAssociation(XElement element)
+        {
+            Element = element;
+        }
+
+        public Guid Id { get { return Element.Id(); } }
+
+        public string Name { get { return Element.Get("Name"); } }
+    }
+
+    // A task of the workflow's Tasks list.
+    public class SPWorkflowTask : SPListItem
+    {
+        internal SPWorkflowTask(SPListItem item) : base(item.ParentList, item.Element)
+        {
+        }
+
+        // Writes the fields given by id or internal name and hands the change to the task's
+        // workflow; synchronous, it returns when the workflow has taken it.
+        public static bool AlterTask(SPListItem task, Hashtable htData, bool fSynchronous)
+        {
+            SPWorkflowTaskProperties before = SPWorkflowManager.TaskProperties(task);
+            foreach (DictionaryEntry value in htData)
+            {
+                if (value.Key is Guid)
+                    task[(Guid)value.Key] = value.Value;
+                else
+                    task[(string)value.Key] = value.Value;
+            }
+            FarmStore.Save();
+            var instanceId = new Guid(task.Element.Get("WorkflowInstanceID"));
+            SPWorkflowManager.RaiseTaskChanged(instanceId, new Guid(task.Element.Get("TaskId")), before, SPWorkflowManager.TaskProperties(task));
+            if (fSynchronous)
+                SPWorkflowManager.Wait(instanceId);
+            return true;
+        }
+    }
+
+    // The base of the workflow services that SharePoint creates from the web.config's
+    // SharePoint/WorkflowServices; RaiseEvent hands event data to the service, which raises its
+    // event for the workflow.
+    public abstract class SPWorkflowExternalDataExchangeService
+    {
+        public SPWorkflow CurrentWorkflow
+        {
+            get { return SPWorkflowManager.Current.Workflow; }
+        }
+
+        public static void RaiseEvent(SPWeb web, Guid instanceId, Type serviceType, string eventName, object[] eventData)
+        {
+            var service = (SPWorkflowExternalDataExchangeService)SPWorkflowManager.Service(serviceType);
+            XElement workflow = web.Element.Elements("Workflow").First(w => w.Get("InstanceId") == instanceId.ToString());
+            service.CallEventHandler(serviceType, eventName, eventData, new SPWorkflow(web, workflow), web.CurrentUser.LoginName, null, null);
+        }
+
+        public abstract void CallEventHandler(Type eventType, string eventName, object[] eventData, SPWorkflow workflow, string identity, IPendingWork workHandler, object workItem);
+
+        public abstract void CreateSubscription(MessageEventSubscription subscription);
+
+        public abstract void DeleteSubscription(Guid subscriptionId);
     }
 
     public class SPWorkflowEventProperties
@@ -167,6 +287,30 @@ namespace Microsoft.SharePoint.Workflow
 
     public class SPWorkflowManager
     {
+        internal SPWorkflowManager()
+        {
+        }
+
+        public SPWorkflowCollection GetItemActiveWorkflows(SPListItem item)
+        {
+            return new SPWorkflowCollection(item.Workflows.Where(w => w.InternalState == SPWorkflowState.Running));
+        }
+
+        // The tasks of a workflow on the item; Running keeps the tasks not yet completed.
+        public SPWorkflowTaskCollection GetWorkflowTasks(SPListItem item, Guid workflowInstanceId, SPWorkflowFilter filter)
+        {
+            SPList tasks = item.ParentList.ParentWeb.Lists["Tasks"];
+            return new SPWorkflowTaskCollection(tasks.Items.Cast<SPListItem>()
+                .Where(t => t.Element.Get("WorkflowInstanceID") == workflowInstanceId.ToString())
+                .Where(t => filter.InclusiveFilterStates != SPWorkflowState.Running || t.Element.Get("Status") != "Completed")
+                .Select(t => new SPWorkflowTask(t)));
+        }
+
+        public SPWorkflow StartWorkflow(object context, SPWorkflowAssociation association, string eventData)
+        {
+            return Start(FarmStore.FindType(association.Element.Get("Type")), context, association.Element.Get("AssociationData"), eventData, association.Id);
+        }
+
         static readonly WorkflowRuntime runtime = CreateRuntime();
         static readonly Dictionary<Guid, SPWorkflowActivationProperties> running = new Dictionary<Guid, SPWorkflowActivationProperties>();
 
@@ -184,12 +328,13 @@ namespace Microsoft.SharePoint.Workflow
         }
 
         // Starts a workflow of the given type on a list item or, for a site workflow, on a web.
-        internal static SPWorkflow Start(Type workflowType, object context, string associationData, string initiationData)
+        internal static SPWorkflow Start(Type workflowType, object context, string associationData, string initiationData, Guid associationId)
         {
             var item = context as SPListItem;
             SPWeb web = item != null ? item.ParentList.ParentWeb : (SPWeb)context;
+            AddServices(web.Site.WebApplication);
             Guid instanceId = Guid.NewGuid();
-            var element = new XElement("Workflow", new XAttribute("InstanceId", instanceId), new XAttribute("Type", workflowType.FullName),
+            var element = new XElement("Workflow", new XAttribute("InstanceId", instanceId), new XAttribute("AssociationId", associationId), new XAttribute("Type", workflowType.FullName),
                 new XAttribute("State", "Running"), new XAttribute("Originator", web.CurrentUser.LoginName));
             if (item != null)
             {
@@ -215,6 +360,44 @@ namespace Microsoft.SharePoint.Workflow
             Receivers(properties, r => r.WorkflowStarted);
             instance.Start();
             return properties.Workflow;
+        }
+
+        // Creates the workflow services that the web application's web.config lists, once each,
+        // and drops those it no longer lists.
+        static void AddServices(SPWebApplication webApplication)
+        {
+            XElement services = SPWebService.WebConfig(webApplication).Root.Element("SharePoint").Element("WorkflowServices");
+            List<Type> types = services.Elements("WorkflowService").Select(s => FarmStore.FindType(s.Get("Class"))).ToList();
+            lock (runtime)
+            {
+                foreach (object service in runtime.GetAllServices(typeof(SPWorkflowExternalDataExchangeService)).Where(s => !types.Contains(s.GetType())))
+                    runtime.RemoveService(service);
+                foreach (Type type in types.Where(t => runtime.GetService(t) == null))
+                    runtime.AddService(Activator.CreateInstance(type));
+            }
+        }
+
+        internal static object Service(Type serviceType)
+        {
+            return runtime.GetService(serviceType);
+        }
+
+        internal static SPWorkflowTaskProperties TaskProperties(SPListItem task)
+        {
+            var properties = new SPWorkflowTaskProperties { Title = task.Title, AssignedTo = task.Element.Get("AssignedTo"), Description = task.Element.Get("Body") };
+            foreach (XElement field in task.ParentList.Element.Elements("Field"))
+                properties.ExtendedProperties[field.Id()] = task.Element.Get(field.Get("Name"));
+            return properties;
+        }
+
+        internal static void RaiseTaskChanged(Guid instanceId, Guid taskId, SPWorkflowTaskProperties before, SPWorkflowTaskProperties after)
+        {
+            runtime.RaiseEvent(typeof(ITaskService), "OnTaskChanged", new SPTaskServiceEventArgs(instanceId, taskId, before, after, FarmStore.Root.Get("CurrentUser")));
+        }
+
+        internal static void Wait(Guid instanceId)
+        {
+            runtime.GetWorkflow(instanceId).WaitForIdleOrEnd(TimeSpan.FromMinutes(5), false);
         }
 
         static void Completed(WorkflowInstance instance)

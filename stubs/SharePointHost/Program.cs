@@ -3,6 +3,8 @@
 //   feature activate|deactivate <receiver type> <url> [site|web|webapp]
 //   start <workflow type> <web url> [<list title> <item id>] [association=<text|@file>] [initiation=<text|@file>]
 //   item <web url> <list title> <item id> <field>=<value>...   (saves the item as a user would)
+//   task <web url> <task item id> <field>=<value>...   (edits the task as its form would)
+//   run <program file> [<argument>...]   (a console program of the project, in this process)
 //   wait [<seconds>]   (until the running workflows are idle; with seconds, until they end)
 //   history <web url>
 using System;
@@ -16,7 +18,7 @@ namespace SharePointHost
 {
     public static class Program
     {
-        static readonly string[] Verbs = { "feature", "start", "item", "wait", "history" };
+        static readonly string[] Verbs = { "feature", "start", "item", "task", "run", "wait", "history" };
 
         public static int Main(string[] args)
         {
@@ -37,6 +39,12 @@ namespace SharePointHost
                         break;
                     case "item":
                         Item(arguments);
+                        break;
+                    case "task":
+                        Task(arguments);
+                        break;
+                    case "run":
+                        AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, arguments[0]), arguments.Skip(1).ToArray());
                         break;
                     case "wait":
                         Wait(arguments);
@@ -93,7 +101,7 @@ namespace SharePointHost
             string association, initiation;
             options.TryGetValue("association", out association);
             options.TryGetValue("initiation", out initiation);
-            SPWorkflow workflow = SPWorkflowManager.Start(type, context, association, initiation);
+            SPWorkflow workflow = SPWorkflowManager.Start(type, context, association, initiation, Guid.Empty);
             Console.WriteLine("Started workflow {0} ({1})", workflow.InstanceId, type.Name);
         }
 
@@ -104,6 +112,16 @@ namespace SharePointHost
                 item[value.Key] = value.Value;
             item.Update();
             Console.WriteLine("Item {0} of {1} saved", item.ID, arguments[1]);
+        }
+
+        static void Task(List<string> arguments)
+        {
+            SPListItem task = new SPSite(arguments[0]).OpenWeb().Lists["Tasks"].GetItemById(int.Parse(arguments[1]));
+            var data = new System.Collections.Hashtable();
+            foreach (KeyValuePair<string, string> value in Options(arguments.Skip(2)))
+                data[value.Key] = value.Value;
+            SPWorkflowTask.AlterTask(task, data, true);
+            Console.WriteLine("Task {0} saved", task.ID);
         }
 
         static void Wait(List<string> arguments)

@@ -63,9 +63,19 @@ namespace System.Workflow.Runtime
                 }
         }
 
+        public void RemoveService(object service)
+        {
+            services.Remove(service);
+        }
+
         public object GetService(Type serviceType)
         {
             return services.FirstOrDefault(serviceType.IsInstanceOfType);
+        }
+
+        public IList<object> GetAllServices(Type serviceType)
+        {
+            return services.Where(serviceType.IsInstanceOfType).ToList();
         }
 
         public WorkflowInstance CreateWorkflow(Type workflowType, Guid instanceId)
@@ -79,7 +89,12 @@ namespace System.Workflow.Runtime
         public WorkflowInstance GetWorkflow(Guid instanceId)
         {
             lock (instances)
-                return instances[instanceId];
+            {
+                WorkflowInstance instance;
+                if (!instances.TryGetValue(instanceId, out instance))
+                    throw new InvalidOperationException("Workflow instance " + instanceId + " is not running in this process.");
+                return instance;
+            }
         }
 
         public IList<WorkflowInstance> Instances

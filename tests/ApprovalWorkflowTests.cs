@@ -1,0 +1,99 @@
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Xunit;
+
+namespace ObbeNor.Tests
+{
+    public class ApprovalWorkflowTests
+    {
+        const string Portal = "http://portal.example/";
+
+        static void Host(params string[] args)
+        {
+            Assert.Equal(0, SharePointHost.Program.Main(args));
+        }
+
+        static XElement List(Farm farm, string title)
+        {
+            return farm.Load().Descendants("List").Single(l => (string)l.Attribute("Title") == title);
+        }
+
+        static string[] History(Farm farm)
+        {
+            return List(farm, "Workflow History").Elements("Item").Select(i => (string)i.Attribute("Description")).ToArray();
+        }
+
+        static string Data(string root, string manager, string second)
+        {
+            return "<" + root + "><OfferManager>" + manager + "</OfferManager>" + second + "</" + root + ">";
+        }
+
+        [Fact]
+        public void FormsApprovalAsksTheInitiationManagerOverTheLimitOnly()
+        {
+            using (var farm = new Farm())
+            {
+                string association = "association=" + Data("AssociationDataConfiguration", "OBBENOR\\bob", "<OfferEuroAmountLimit>10000</OfferEuroAmountLimit>");
+                Host("start", "OffersApprovalWorkflow", Portal, "Offers", "2", association, "wait", "10",
+                    "start", "OffersApprovalWorkflow", Portal, "Offers", "1", association,
+                    "initiation=" + Data("InitiationDataConfiguration", "OBBENOR\\alice", "<ApprovalRequestNotes>Check it</ApprovalRequestNotes>"), "wait");
+                Assert.Equal(new[] { "Approval not required!", "Approval Workflow Completed" }, History(farm));
+                XElement task = List(farm, "Tasks").Elements("Item").Single();
+                Assert.Equal("OBBENOR\\alice", (string)task.Attribute("AssignedTo"));
+                Assert.Equal("Check it", (string)task.Attribute("Body"));
+                Assert.Equal("Please approve offer Offer for Contoso", (string)task.Attribute("Title"));
+
+                Host("task", Portal, "1", "ObbeNorApprovalTaskOutcome=approved", "wait");
+                Assert.Equal("Not Started", (string)List(farm, "Tasks").Element("Item").Attribute("Status"));
+                Host("task", Portal, "1", "ObbeNorApprovalTaskOutcome=Rejected", "wait", "10");
+                Assert.Equal("Rejected", (string)List(farm, "Tasks").Element("Item").Attribute("WorkflowOutcome"));
+                Assert.Equal(3, History(farm).Length);
+            }
+        }
+
+        static string CrmAssociation
+        {
+            get { return "association=" + Data("CRMAssociationDataConfiguration", "OBBENOR\\bob", "<OfferEuroAmountLimit>10000</OfferEuroAmountLimit>"); }
+        }
+
+        [Fact]
+        public void CrmServiceIsFoundOnlyAfterTheFeatureIsActivated()
+        {
+            using (var farm = new Farm())
+            {
+                Host("start", "CRMOffersApprovalWorkflow", Portal, "ObbeNor CRM Offers", "2", CrmAssociation, "wait", "10");
+                Assert.Equal("Faulted", (string)farm.Load().Descendants("Workflow").Single().Attribute("State"));
+                Assert.Equal(new[] { "Approval not required!" }, History(farm));
+            }
+        }
+
+        [Fact]
+        public void WorkflowSomCompletesThePendingTaskAndTheCrmCodeArrives()
+        {
+            using (var farm = new Farm())
+            {
+                Host("feature", "activate", "CRMServiceFeatureEventReceiver", Portal, "webapp",
+                    "start", "CRMOffersApprovalWorkflow", Portal, "ObbeNor CRM Offers", "1", CrmAssociation, "wait");
+                XElement task = List(farm, "Tasks").Elements("Item").Single();
+                Assert.Equal("OBBENOR\\bob", (string)task.Attribute("AssignedTo"));
+                Assert.Equal("Please approve the current offer", (string)task.Attribute("Body"));
+
+                var output = new StringWriter();
+                TextWriter saved = System.Console.Out;
+                System.Console.SetOut(output);
+                Host("run", "WorkflowSOM.exe", "wait");
+                System.Console.SetOut(saved);
+                Assert.Contains("Pending task automatically completed!", output.ToString());
+                task = List(farm, "Tasks").Element("Item");
+                Assert.Equal("Automatically approved!", (string)task.Attribute("ObbeNorCRMApprovalTaskNotes"));
+                Assert.Equal("Approved", (string)task.Attribute("WorkflowOutcome"));
+                Assert.Equal(new[] { "Offer submitted to CRM" }, History(farm));
+
+                Host("wait", "70");
+                Assert.Equal(new[] { "Offer submitted to CRM", "Approval Workflow Completed" }, History(farm));
+                Assert.Matches("^CRM_CODE_[0-9]{4}$", (string)List(farm, "ObbeNor CRM Offers").Element("Item").Attribute("ObbeNorCRMExternalCode"));
+            }
+        }
+    }
+}
