@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Xunit;
@@ -79,12 +78,7 @@ namespace ObbeNor.Tests
                 Assert.Equal("OBBENOR\\bob", (string)task.Attribute("AssignedTo"));
                 Assert.Equal("Please approve the current offer", (string)task.Attribute("Body"));
 
-                var output = new StringWriter();
-                TextWriter saved = System.Console.Out;
-                System.Console.SetOut(output);
-                Host("run", "WorkflowSOM.exe", "wait");
-                System.Console.SetOut(saved);
-                Assert.Contains("Pending task automatically completed!", output.ToString());
+                Assert.Contains("Pending task automatically completed!", Farm.Host("run", "WorkflowSOM.exe", "wait"));
                 task = List(farm, "Tasks").Element("Item");
                 Assert.Equal("Automatically approved!", (string)task.Attribute("ObbeNorCRMApprovalTaskNotes"));
                 Assert.Equal("Approved", (string)task.Attribute("WorkflowOutcome"));

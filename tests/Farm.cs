@@ -29,19 +29,30 @@ namespace ObbeNor.Tests
         public static string Run(string assemblyFile, params string[] args)
         {
             Assembly assembly = Assembly.LoadFrom(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, assemblyFile));
+            MethodInfo main = assembly.EntryPoint;
+            return Output(() => main.Invoke(null, main.GetParameters().Length == 0 ? null : new object[] { args }));
+        }
+
+        // What the action writes to the console.
+        public static string Output(Action action)
+        {
             TextWriter saved = Console.Out;
             var output = new StringWriter();
             Console.SetOut(output);
             try
             {
-                MethodInfo main = assembly.EntryPoint;
-                main.Invoke(null, main.GetParameters().Length == 0 ? null : new object[] { args });
+                action();
             }
             finally
             {
                 Console.SetOut(saved);
             }
             return output.ToString();
+        }
+
+        public static string Host(params string[] args)
+        {
+            return Output(() => Assert.Equal(0, SharePointHost.Program.Main(args)));
         }
 
         public void Dispose()

@@ -44,6 +44,8 @@ namespace Microsoft.SharePoint
 
         public int ID { get { return (int)Element.Attribute("Id"); } }
 
+        public SPFile File { get { return Element.Attribute("FileLeafRef") == null ? null : new SPFile(this); } }
+
         public string Title { get { return (string)this["Title"]; } }
 
         public object this[string fieldName]

@@ -18,6 +18,19 @@ namespace Microsoft.SharePoint
             Element = FarmStore.FindSite(requestUrl);
         }
 
+        public SPSite(Guid id)
+        {
+            Element = FarmStore.Root.Descendants("Site").First(s => s.Id() == id);
+            requestedUrl = Url;
+        }
+
+        public Guid ID { get { return Element.Id(); } }
+
+        public SPWeb OpenWeb(Guid gWebId)
+        {
+            return new SPWeb(this, Element.Descendants("Web").First(w => w.Id() == gWebId));
+        }
+
         public string Url { get { return Element.Get("Url"); } }
 
         public SPWebApplication WebApplication { get { return new SPWebApplication(Element.Parent); } }

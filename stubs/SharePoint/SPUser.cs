@@ -1,4 +1,5 @@
 // Stand-in for SharePoint's SPUser: a user of the farm file (Farm/User: Login, Name, Email).
+using System.Linq;
 using System.Xml.Linq;
 
 namespace Microsoft.SharePoint
@@ -10,6 +11,13 @@ namespace Microsoft.SharePoint
         internal SPUser(XElement element)
         {
             Element = element;
+        }
+
+        // The farm user with that login, or null.
+        internal static SPUser Find(string login)
+        {
+            XElement user = FarmStore.Root.Elements("User").FirstOrDefault(u => u.Get("Login") == login);
+            return user == null ? null : new SPUser(user);
         }
 
         public string LoginName { get { return Element.Get("Login"); } }

@@ -24,12 +24,25 @@ namespace Microsoft.SharePoint
         // The farm's current user (Farm/@CurrentUser), as whom every call here runs.
         public SPUser CurrentUser
         {
-            get
+            get { return SPUser.Find(FarmStore.Root.Get("CurrentUser")); }
+        }
+
+        public Guid ID { get { return Element.Id(); } }
+
+        public SPGroupCollection Groups { get { return new SPGroupCollection(this); } }
+
+        // Adds a known farm user to the web's users (Web/SiteUser).
+        public SPUser EnsureUser(string logonName)
+        {
+            SPUser user = SPUser.Find(logonName);
+            if (user == null)
+                throw new SPException("The user does not exist or is not unique.");
+            if (!Element.Elements("SiteUser").Any(u => u.Get("Login") == logonName))
             {
-                string login = FarmStore.Root.Get("CurrentUser");
-                XElement user = FarmStore.Root.Elements("User").FirstOrDefault(u => u.Get("Login") == login);
-                return user == null ? null : new SPUser(user);
+                Element.Add(new XElement("SiteUser", new XAttribute("Login", logonName)));
+                FarmStore.Save();
             }
+            return user;
         }
 
         public SPListCollection Lists { get { return new SPListCollection(this); } }

@@ -12,6 +12,30 @@ using Microsoft.SharePoint.Workflow;
 
 namespace Microsoft.SharePoint.WorkflowActions
 {
+    // What a SharePoint Designer workflow hands its actions and conditions.
+    public class WorkflowContext
+    {
+        internal WorkflowContext(SPWeb web)
+        {
+            Site = web.Site;
+            Web = web;
+        }
+
+        public SPSite Site { get; private set; }
+
+        public SPWeb Web { get; private set; }
+    }
+
+    public static class Helper
+    {
+        // A list id given as a Guid string or as the list's title.
+        public static Guid GetListGuid(WorkflowContext context, string listId)
+        {
+            Guid id;
+            return Guid.TryParse(listId, out id) ? id : context.Web.Lists[listId].ID;
+        }
+    }
+
     public sealed class OnWorkflowActivated : HandleExternalEventActivity
     {
         public static DependencyProperty WorkflowIdProperty = DependencyProperty.Register("WorkflowId", typeof(Guid), typeof(OnWorkflowActivated));

@@ -5,20 +5,26 @@
 //   item <web url> <list title> <item id> <field>=<value>...   (saves the item as a user would)
 //   task <web url> <task item id> <field>=<value>...   (edits the task as its form would)
 //   run <program file> [<argument>...]   (a console program of the project, in this process)
+//   action <activity type> <web url> <property>=<value>...   (a SharePoint Designer action)
+//   condition <class>.<method> <web url> <argument>...   (a SharePoint Designer condition)
 //   wait [<seconds>]   (until the running workflows are idle; with seconds, until they end)
 //   history <web url>
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Globalization;
+using System.Reflection;
+using System.Workflow.Runtime;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Workflow;
+using Microsoft.SharePoint.WorkflowActions;
 
 namespace SharePointHost
 {
     public static class Program
     {
-        static readonly string[] Verbs = { "feature", "start", "item", "task", "run", "wait", "history" };
+        static readonly string[] Verbs = { "feature", "start", "item", "task", "run", "action", "condition", "wait", "history" };
 
         public static int Main(string[] args)
         {
@@ -45,6 +51,12 @@ namespace SharePointHost
                         break;
                     case "run":
                         AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, arguments[0]), arguments.Skip(1).ToArray());
+                        break;
+                    case "action":
+                        Action(arguments);
+                        break;
+                    case "condition":
+                        Condition(arguments);
                         break;
                     case "wait":
                         Wait(arguments);
@@ -122,6 +134,33 @@ namespace SharePointHost
                 data[value.Key] = value.Value;
             SPWorkflowTask.AlterTask(task, data, true);
             Console.WriteLine("Task {0} saved", task.ID);
+        }
+
+        // Runs the action as a workflow of its own, with its properties and the workflow context.
+        static void Action(List<string> arguments)
+        {
+            Type type = FarmStore.FindType(arguments[0]);
+            var values = new Dictionary<string, object> { { "__Context", new WorkflowContext(new SPSite(arguments[1]).OpenWeb()) } };
+            foreach (KeyValuePair<string, string> value in Options(arguments.Skip(2)))
+                values[value.Key] = value.Value;
+            WorkflowInstance instance = new WorkflowRuntime().CreateWorkflow(type, values);
+            instance.Start();
+            instance.WaitForIdleOrEnd(TimeSpan.FromMinutes(5), true);
+            if (instance.Fault != null)
+                throw instance.Fault;
+            Console.WriteLine("Action {0} done", type.Name);
+        }
+
+        static void Condition(List<string> arguments)
+        {
+            int dot = arguments[0].LastIndexOf('.');
+            MethodInfo method = FarmStore.FindType(arguments[0].Substring(0, dot)).GetMethod(arguments[0].Substring(dot + 1));
+            ParameterInfo[] parameters = method.GetParameters();
+            var values = new object[parameters.Length];
+            values[0] = new WorkflowContext(new SPSite(arguments[1]).OpenWeb());
+            for (int i = 1; i < parameters.Length; i++)
+                values[i] = Convert.ChangeType(arguments[i + 1], parameters[i].ParameterType, CultureInfo.InvariantCulture);
+            Console.WriteLine(method.Invoke(null, values));
         }
 
         static void Wait(List<string> arguments)

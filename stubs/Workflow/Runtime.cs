@@ -78,6 +78,15 @@ namespace System.Workflow.Runtime
             return services.Where(serviceType.IsInstanceOfType).ToList();
         }
 
+        // A new instance whose root has the named properties set.
+        public WorkflowInstance CreateWorkflow(Type workflowType, Dictionary<string, object> namedArgumentValues)
+        {
+            WorkflowInstance instance = CreateWorkflow(workflowType, Guid.NewGuid());
+            foreach (KeyValuePair<string, object> value in namedArgumentValues)
+                workflowType.GetProperty(value.Key).SetValue(instance.GetWorkflowDefinition(), value.Value, null);
+            return instance;
+        }
+
         public WorkflowInstance CreateWorkflow(Type workflowType, Guid instanceId)
         {
             var instance = new WorkflowInstance(this, (Activity)Activator.CreateInstance(workflowType), instanceId);
