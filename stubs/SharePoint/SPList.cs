@@ -138,7 +138,8 @@ namespace Microsoft.SharePoint
         DocumentLibrary = 101,
         Events = 106,
         Tasks = 107,
-        WorkflowHistory = 140
+        WorkflowHistory = 140,
+        SolutionCatalog = 121
     }
 
     public class SPException : Exception

@@ -71,6 +71,8 @@ namespace Microsoft.SharePoint.Administration
 
         public Collection<SPProxyOperationType> ProxyOperationTypes { get; private set; }
 
+        public SPSolutionValidatorCollection SolutionValidators { get { return new SPSolutionValidatorCollection(element); } }
+
         public void Update()
         {
             Update(false);

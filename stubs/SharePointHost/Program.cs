@@ -7,6 +7,7 @@
 //   run <program file> [<argument>...]   (a console program of the project, in this process)
 //   action <activity type> <web url> <property>=<value>...   (a SharePoint Designer action)
 //   condition <class>.<method> <web url> <argument>...   (a SharePoint Designer condition)
+//   upload <site url> <package file> [<assembly file>...]   (a sandboxed solution, validated)
 //   wait [<seconds>]   (until the running workflows are idle; with seconds, until they end)
 //   history <web url>
 using System;
@@ -17,6 +18,8 @@ using System.Globalization;
 using System.Reflection;
 using System.Workflow.Runtime;
 using Microsoft.SharePoint;
+using Microsoft.SharePoint.Administration;
+using Microsoft.SharePoint.UserCode;
 using Microsoft.SharePoint.Workflow;
 using Microsoft.SharePoint.WorkflowActions;
 
@@ -24,7 +27,7 @@ namespace SharePointHost
 {
     public static class Program
     {
-        static readonly string[] Verbs = { "feature", "start", "item", "task", "run", "action", "condition", "wait", "history" };
+        static readonly string[] Verbs = { "feature", "start", "item", "task", "run", "action", "condition", "upload", "wait", "history" };
 
         public static int Main(string[] args)
         {
@@ -57,6 +60,9 @@ namespace SharePointHost
                         break;
                     case "condition":
                         Condition(arguments);
+                        break;
+                    case "upload":
+                        Upload(arguments);
                         break;
                     case "wait":
                         Wait(arguments);
@@ -161,6 +167,15 @@ namespace SharePointHost
             for (int i = 1; i < parameters.Length; i++)
                 values[i] = Convert.ChangeType(arguments[i + 1], parameters[i].ParameterType, CultureInfo.InvariantCulture);
             Console.WriteLine(method.Invoke(null, values));
+        }
+
+        // Runs the registered validators on the package; an accepted one joins the solution gallery.
+        static void Upload(List<string> arguments)
+        {
+            SPSolutionValidationProperties result = SPUserCodeService.Local.SolutionValidators.Validate(arguments[1], arguments.Skip(2).ToArray());
+            if (result.Valid)
+                SPWorkflowManager.EnsureList(new SPSite(arguments[0]).RootWeb, "Solution Gallery", SPListTemplateType.SolutionCatalog).AddItem("Title", arguments[1]);
+            Console.WriteLine(result.Valid ? "Accepted {0}" : "Refused {0}: {1} {2}", arguments[1], result.ValidationErrorMessage, result.ValidationErrorUrl);
         }
 
         static void Wait(List<string> arguments)
