@@ -29,6 +29,7 @@ namespace ObbeNor.Tests
             };
             start.EnvironmentVariables["SP_FARM"] = Farm.Path;
             start.EnvironmentVariables["SP_WEB_PORT"] = Port.ToString();
+            Environment.SetEnvironmentVariable("SP_SERVICES_URL", start.EnvironmentVariables["SP_SERVICES_URL"] = "http://127.0.0.1:18090/");
             process = Process.Start(start);
             process.BeginOutputReadLine();
             process.BeginErrorReadLine();
@@ -46,10 +47,15 @@ namespace ObbeNor.Tests
             }
         }
 
+        public string Url(string path)
+        {
+            return "http://127.0.0.1:" + Port + "/" + path;
+        }
+
         public string Get(string path)
         {
             using (var client = new WebClient())
-                return client.DownloadString("http://127.0.0.1:" + Port + "/" + path);
+                return client.DownloadString(Url(path));
         }
 
         public void Dispose()

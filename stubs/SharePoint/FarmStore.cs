@@ -9,6 +9,7 @@ using System.Runtime.CompilerServices;
 using System.Xml.Linq;
 
 [assembly: InternalsVisibleTo("SharePointHost")]
+[assembly: InternalsVisibleTo("Microsoft.SharePoint.PowerShell")]
 
 namespace Microsoft.SharePoint
 {
@@ -71,15 +72,21 @@ namespace Microsoft.SharePoint
             return a.StartsWith(b, StringComparison.OrdinalIgnoreCase);
         }
 
-        // A plug-in type by its full or short name, from the assemblies in the output folder.
+        // A plug-in type by its full or short name, from the loaded assemblies or those in the output
+        // folder.
         public static Type FindType(string name)
         {
-            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll").Concat(Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.exe")))
+            foreach (object source in AppDomain.CurrentDomain.GetAssemblies().Concat<object>(Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
+                .Concat(Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.exe")))
             {
                 Type[] types;
                 try
                 {
-                    types = Assembly.LoadFrom(file).GetTypes();
+                    types = (source as Assembly ?? Assembly.LoadFrom((string)source)).GetTypes();
+                }
+                catch (ReflectionTypeLoadException e)
+                {
+                    types = e.Types.Where(t => t != null).ToArray();
                 }
                 catch (Exception)
                 {

@@ -8,6 +8,7 @@
 //   action <activity type> <web url> <property>=<value>...   (a SharePoint Designer action)
 //   condition <class>.<method> <web url> <argument>...   (a SharePoint Designer condition)
 //   upload <site url> <package file> [<assembly file>...]   (a sandboxed solution, validated)
+//   service <host factory type> <service application name>   (serves it over WCF, as IIS does, until ended)
 //   wait [<seconds>]   (until the running workflows are idle; with seconds, until they end)
 //   history <web url>
 using System;
@@ -16,6 +17,9 @@ using System.IO;
 using System.Linq;
 using System.Globalization;
 using System.Reflection;
+using System.ServiceModel.Activation;
+using System.Threading;
+using System.Xml.Linq;
 using System.Workflow.Runtime;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
@@ -27,7 +31,7 @@ namespace SharePointHost
 {
     public static class Program
     {
-        static readonly string[] Verbs = { "feature", "start", "item", "task", "run", "action", "condition", "upload", "wait", "history" };
+        static readonly string[] Verbs = { "feature", "start", "item", "task", "run", "action", "condition", "upload", "service", "wait", "history" };
 
         public static int Main(string[] args)
         {
@@ -63,6 +67,9 @@ namespace SharePointHost
                         break;
                     case "upload":
                         Upload(arguments);
+                        break;
+                    case "service":
+                        Service(arguments[0], arguments[1]);
                         break;
                     case "wait":
                         Wait(arguments);
@@ -176,6 +183,16 @@ namespace SharePointHost
             if (result.Valid)
                 SPWorkflowManager.EnsureList(new SPSite(arguments[0]).RootWeb, "Solution Gallery", SPListTemplateType.SolutionCatalog).AddItem("Title", arguments[1]);
             Console.WriteLine(result.Valid ? "Accepted {0}" : "Refused {0}: {1} {2}", arguments[1], result.ValidationErrorMessage, result.ValidationErrorUrl);
+        }
+
+        static void Service(string factoryType, string name)
+        {
+            XElement element = FarmStore.Root.Descendants("ServiceApplication").First(a => a.Get("Name") == name);
+            var application = SPPersistedObject.Create<SPIisWebServiceApplication>(element);
+            var factory = (ServiceHostFactory)Activator.CreateInstance(FarmStore.FindType(factoryType));
+            factory.CreateServiceHost(application.Id.ToString(), new[] { application.EndpointUri }).Open();
+            Console.WriteLine("Serving {0} at {1}", name, application.EndpointUri);
+            Thread.Sleep(Timeout.Infinite);
         }
 
         static void Wait(List<string> arguments)
