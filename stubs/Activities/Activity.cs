@@ -41,9 +41,14 @@ namespace System.Activities
             return null;
         }
 
+        // The activity's arguments, in the order its XAML sets them, else as declared.
         internal static IEnumerable<PropertyInfo> Arguments(Type type)
         {
-            return type.GetProperties().Where(p => p.PropertyType.IsGenericType && typeof(Argument).IsAssignableFrom(p.PropertyType));
+            List<string> order;
+            lock (ActivityXamlServices.ArgumentOrder)
+                ActivityXamlServices.ArgumentOrder.TryGetValue(type, out order);
+            return type.GetProperties().Where(p => p.PropertyType.IsGenericType && typeof(Argument).IsAssignableFrom(p.PropertyType))
+                .OrderBy(p => order == null || !order.Contains(p.Name) ? int.MaxValue : order.IndexOf(p.Name));
         }
     }
 
@@ -134,8 +139,12 @@ namespace System.Activities
         }
     }
 
+    public abstract class InArgument : Argument
+    {
+    }
+
     [ContentProperty("Expression")]
-    public sealed class InArgument<T> : Argument
+    public sealed class InArgument<T> : InArgument
     {
         public InArgument()
         {

@@ -8,18 +8,27 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Windows.Markup;
 using System.Xaml;
+using System.IO;
 using System.Xml;
+using System.Xml.Linq;
 
 namespace System.Activities.XamlIntegration
 {
     public static class ActivityXamlServices
     {
+        // The root's arguments of each loaded type, in the order its XAML sets them.
+        internal static readonly Dictionary<Type, List<string>> ArgumentOrder = new Dictionary<Type, List<string>>();
+
         // Loads the type's embedded "<name>.g.xaml" into the instance.
         public static void InitializeComponent(Type componentType, object componentInstance)
         {
             string name = componentType.Assembly.GetManifestResourceNames()
                 .First(r => r.EndsWith("." + componentType.Name + ".g.xaml") || r == componentType.Name + ".g.xaml");
-            using (XmlReader xml = XmlReader.Create(componentType.Assembly.GetManifestResourceStream(name)))
+            string xaml = new StreamReader(componentType.Assembly.GetManifestResourceStream(name)).ReadToEnd();
+            lock (ArgumentOrder)
+                ArgumentOrder[componentType] = XDocument.Parse(xaml).Root.Elements().Select(e => e.Name.LocalName)
+                    .Where(n => n.StartsWith(componentType.Name + ".")).Select(n => n.Substring(componentType.Name.Length + 1)).ToList();
+            using (XmlReader xml = XmlReader.Create(new StringReader(xaml)))
             {
                 var context = new XamlSchemaContext();
                 var reader = new XamlXmlReader(xml, context, new XamlXmlReaderSettings { LocalAssembly = componentType.Assembly });
