@@ -10,6 +10,7 @@ using System.Xml.Linq;
 
 [assembly: InternalsVisibleTo("SharePointHost")]
 [assembly: InternalsVisibleTo("Microsoft.SharePoint.PowerShell")]
+[assembly: InternalsVisibleTo("SharePointWeb")]
 
 namespace Microsoft.SharePoint
 {

@@ -38,6 +38,11 @@ namespace Microsoft.SharePoint
             }
         }
 
+        internal IEnumerable<SPList> All
+        {
+            get { return web.Element.Elements("List").Select(l => new SPList(web, l)).ToList(); }
+        }
+
         public Guid Add(string title, string description, SPListTemplateType templateType)
         {
             Guid id = Guid.NewGuid();

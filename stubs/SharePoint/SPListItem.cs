@@ -46,6 +46,16 @@ namespace Microsoft.SharePoint
 
         public SPFile File { get { return Element.Attribute("FileLeafRef") == null ? null : new SPFile(this); } }
 
+        // The site-relative URL: a document library's file, else the item in its list.
+        public string Url
+        {
+            get
+            {
+                string file = Element.Get("FileLeafRef");
+                return file != null ? ParentList.Title + "/" + file : "Lists/" + ParentList.Title + "/" + ID + "_.000";
+            }
+        }
+
         public string Title { get { return (string)this["Title"]; } }
 
         public object this[string fieldName]
