@@ -1,12 +1,13 @@
 // Stand-in for SharePoint's SPList and SPListCollection: lists of a web in the farm file.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
 namespace Microsoft.SharePoint
 {
-    public class SPListCollection
+    public class SPListCollection : IEnumerable
     {
         readonly SPWeb web;
 
@@ -23,7 +24,7 @@ namespace Microsoft.SharePoint
                     .FirstOrDefault(l => string.Equals(l.Get("Title"), strListName, StringComparison.OrdinalIgnoreCase));
                 if (list == null)
                     throw new ArgumentException("List '" + strListName + "' does not exist at site with URL '" + web.Url + "'.");
-                return new SPList(web, list);
+                return SPList.Create(web, list);
             }
         }
 
@@ -34,13 +35,18 @@ namespace Microsoft.SharePoint
                 XElement list = web.Element.Elements("List").FirstOrDefault(l => l.Id() == uniqueID);
                 if (list == null)
                     throw new SPException("List does not exist.");
-                return new SPList(web, list);
+                return SPList.Create(web, list);
             }
         }
 
         internal IEnumerable<SPList> All
         {
-            get { return web.Element.Elements("List").Select(l => new SPList(web, l)).ToList(); }
+            get { return web.Element.Elements("List").Select(l => SPList.Create(web, l)).ToList(); }
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return All.GetEnumerator();
         }
 
         public Guid Add(string title, string description, SPListTemplateType templateType)
@@ -58,6 +64,12 @@ namespace Microsoft.SharePoint
     {
         internal readonly XElement Element;
         bool onQuickLaunch;
+
+        // A document library for its template, else a list.
+        internal static SPList Create(SPWeb web, XElement element)
+        {
+            return element.Get("Template") == "DocumentLibrary" ? new SPDocumentLibrary(web, element) : new SPList(web, element);
+        }
 
         internal SPList(SPWeb web, XElement element)
         {
@@ -134,6 +146,13 @@ namespace Microsoft.SharePoint
         {
             Element.Remove();
             FarmStore.Save();
+        }
+    }
+
+    public class SPDocumentLibrary : SPList
+    {
+        internal SPDocumentLibrary(SPWeb web, XElement element) : base(web, element)
+        {
         }
     }
 

@@ -44,6 +44,11 @@ namespace Microsoft.SharePoint
 
         public int ID { get { return (int)Element.Attribute("Id"); } }
 
+        public SPContentTypeId ContentTypeId { get { return new SPContentTypeId(Element.Get("ContentTypeId", "0x01")); } }
+
+        // The folder that the item is, for a folder or document set.
+        public SPFolder Folder { get { return new SPFolder(this); } }
+
         public SPFile File { get { return Element.Attribute("FileLeafRef") == null ? null : new SPFile(this); } }
 
         // The site-relative URL: a document library's file, else the item in its list.
@@ -51,8 +56,8 @@ namespace Microsoft.SharePoint
         {
             get
             {
-                string file = Element.Get("FileLeafRef");
-                return file != null ? ParentList.Title + "/" + file : "Lists/" + ParentList.Title + "/" + ID + "_.000";
+                string file = Element.Get("FileLeafRef"), folder = Element.Get("FileDirRef");
+                return file != null ? ParentList.Title + "/" + (folder != null ? folder + "/" : "") + file : "Lists/" + ParentList.Title + "/" + ID + "_.000";
             }
         }
 

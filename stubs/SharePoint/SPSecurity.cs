@@ -74,6 +74,8 @@ namespace Microsoft.SharePoint
 
         public string Name { get { return item.Element.Get("FileLeafRef"); } }
 
+        public string Url { get { return item.Url; } }
+
         public SPCheckOutType CheckOutType
         {
             get { return (SPCheckOutType)Enum.Parse(typeof(SPCheckOutType), item.Element.Get("CheckOutType", "None")); }

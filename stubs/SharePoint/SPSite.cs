@@ -37,6 +37,14 @@ namespace Microsoft.SharePoint
 
         public Workflow.SPWorkflowManager WorkflowManager { get { return new Workflow.SPWorkflowManager(); } }
 
+        public SPUserToken UserToken { get { return new SPUserToken(FarmStore.Root.Get("CurrentUser")); } }
+
+        // Every web of the site collection.
+        public IEnumerable<SPWeb> AllWebs
+        {
+            get { return Element.Descendants("Web").Select(w => new SPWeb(this, w)).ToList(); }
+        }
+
         public SPWeb RootWeb { get { return new SPWeb(this, Element.Element("Web")); } }
 
         // The deepest web under the URL this site was opened with.
@@ -61,6 +69,16 @@ namespace Microsoft.SharePoint
         public void Dispose()
         {
         }
+    }
+
+    public class SPUserToken
+    {
+        internal SPUserToken(string login)
+        {
+            Login = login;
+        }
+
+        internal string Login { get; private set; }
     }
 
     public enum SPFeatureScope

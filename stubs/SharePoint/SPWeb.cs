@@ -19,7 +19,16 @@ namespace Microsoft.SharePoint
 
         public string Title { get { return Element.Get("Title"); } }
 
-        public string Url { get { return Element.Get("Url"); } }
+        // The web's absolute URL, without a trailing slash.
+        public string Url { get { return Element.Get("Url").TrimEnd('/'); } }
+
+        public SPFile GetFile(string strUrl)
+        {
+            string url = Uri.UnescapeDataString(strUrl);
+            int slash = url.IndexOf('/');
+            SPList library = Lists[url.Substring(0, slash)];
+            return library.Items.Cast<SPListItem>().First(i => i.Element.Get("FileLeafRef") == url.Substring(slash + 1)).File;
+        }
 
         // The farm's current user (Farm/@CurrentUser), as whom every call here runs.
         public SPUser CurrentUser

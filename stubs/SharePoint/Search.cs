@@ -23,7 +23,7 @@ namespace Microsoft.SharePoint
             string[] terms = (queryText ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             return web.Lists.All.SelectMany(list => list.Items.Cast<SPListItem>())
                 .Where(item => terms.Length > 0 && terms.All(t => (item.Title ?? "").IndexOf(t, StringComparison.OrdinalIgnoreCase) >= 0))
-                .Select(item => new KeyValuePair<string, string>(item.Title, web.Url + item.Url)).ToList();
+                .Select(item => new KeyValuePair<string, string>(item.Title, web.Url + "/" + item.Url)).ToList();
         }
     }
 }

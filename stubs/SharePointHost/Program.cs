@@ -9,6 +9,8 @@
 //   condition <class>.<method> <web url> <argument>...   (a SharePoint Designer condition)
 //   upload <site url> <package file> [<assembly file>...]   (a sandboxed solution, validated)
 //   service <host factory type> <service application name>   (serves it over WCF, as IIS does, until ended)
+//   docid assign <web url> <list title> <item id> | find <site url> <document id> | sample <site url>
+//       (with the site's document id provider, Site/@DocumentIdProvider)
 //   wait [<seconds>]   (until the running workflows are idle; with seconds, until they end)
 //   history <web url>
 using System;
@@ -21,6 +23,7 @@ using System.ServiceModel.Activation;
 using System.Threading;
 using System.Xml.Linq;
 using System.Workflow.Runtime;
+using Microsoft.Office.DocumentManagement;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.UserCode;
@@ -31,7 +34,7 @@ namespace SharePointHost
 {
     public static class Program
     {
-        static readonly string[] Verbs = { "feature", "start", "item", "task", "run", "action", "condition", "upload", "service", "wait", "history" };
+        static readonly string[] Verbs = { "feature", "start", "item", "task", "run", "action", "condition", "upload", "service", "docid", "wait", "history" };
 
         public static int Main(string[] args)
         {
@@ -70,6 +73,9 @@ namespace SharePointHost
                         break;
                     case "service":
                         Service(arguments[0], arguments[1]);
+                        break;
+                    case "docid":
+                        DocumentId(arguments);
                         break;
                     case "wait":
                         Wait(arguments);
@@ -193,6 +199,24 @@ namespace SharePointHost
             factory.CreateServiceHost(application.Id.ToString(), new[] { application.EndpointUri }).Open();
             Console.WriteLine("Serving {0} at {1}", name, application.EndpointUri);
             Thread.Sleep(Timeout.Infinite);
+        }
+
+        static void DocumentId(List<string> arguments)
+        {
+            var site = new SPSite(arguments[1]);
+            var provider = (DocumentIdProvider)Activator.CreateInstance(FarmStore.FindType(site.Element.Get("DocumentIdProvider")));
+            if (arguments[0] == "assign")
+            {
+                SPListItem item = site.OpenWeb().Lists[arguments[2]].GetItemById(int.Parse(arguments[3]));
+                item["Document ID"] = provider.GenerateDocumentId(item);
+                item.SystemUpdate();
+                Console.WriteLine(item["Document ID"]);
+            }
+            else if (arguments[0] == "find")
+                foreach (string url in provider.GetDocumentUrlsById(site, arguments[2]))
+                    Console.WriteLine(url);
+            else
+                Console.WriteLine(provider.GetSampleDocumentIdText(site));
         }
 
         static void Wait(List<string> arguments)
