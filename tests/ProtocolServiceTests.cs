@@ -7,6 +7,7 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Xml.Linq;
 using Xunit;
 
 namespace ObbeNor.Tests
@@ -51,10 +52,11 @@ namespace ObbeNor.Tests
             const string New = "New-NewProtocolServiceApplication -Name Protocols -ApplicationPool ";
             Assert.Contains("What if", PowerShell(New + "'SharePoint Web Services Default' -WhatIf"));
             Assert.Contains("The specified application pool could not be found.", PowerShell(New + "'No Such Pool'"));
-            Assert.Empty(web.Farm.Load().Descendants("ServiceApplication"));
+            Func<XElement[]> protocols = () => web.Farm.Load().Descendants("ServiceApplication").Where(a => (string)a.Attribute("Name") == "Protocols").ToArray();
+            Assert.Empty(protocols());
             PowerShell(New + "'SharePoint Web Services Default'");
             Assert.Contains("Protocol Service application exists.", PowerShell(New + "'SharePoint Web Services Default'"));
-            var application = web.Farm.Load().Descendants("ServiceApplication").Single();
+            var application = protocols().Single();
             Assert.Equal("ProtocolService", (string)application.Attribute("Database"));
             Assert.Equal("Online", (string)application.Attribute("Status"));
 

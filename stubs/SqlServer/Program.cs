@@ -10,6 +10,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Mono.Data.Sqlite;
 
@@ -129,7 +130,8 @@ namespace SqlServer
         static void Batch(string catalog, byte[] message, TdsWriter reply)
         {
             int headers = BitConverter.ToInt32(message, 0);
-            string sql = Encoding.Unicode.GetString(message, headers, message.Length - headers);
+            // Tables are in SQL Server's default schema, dbo; SQLite has none.
+            string sql = Regex.Replace(Encoding.Unicode.GetString(message, headers, message.Length - headers), @"\[dbo\]\.|\bdbo\.", "", RegexOptions.IgnoreCase);
             try
             {
                 SqliteConnection connection = Catalog(catalog);
@@ -191,8 +193,13 @@ namespace SqlServer
             {
                 Type type = reader.GetFieldType(i);
                 kinds[i] = type == typeof(long) || type == typeof(int) || type == typeof(bool) ? 'i' : type == typeof(double) ? 'f' : type == typeof(byte[]) ? 'b' : 's';
+                // A column declared INT (not BIGINT) goes as a 4-byte int.
+                if (kinds[i] == 'i' && Regex.IsMatch(reader.GetDataTypeName(i) ?? "", @"^INT(EGER)?$", RegexOptions.IgnoreCase))
+                    kinds[i] = '4';
                 metadata.Bytes(new byte[] { 0, 0, 0, 0, 0x01, 0x00 });
-                if (kinds[i] == 'i')
+                if (kinds[i] == '4')
+                    metadata.Bytes(new byte[] { 0x26, 4 });
+                else if (kinds[i] == 'i')
                     metadata.Bytes(new byte[] { 0x26, 8 });
                 else if (kinds[i] == 'f')
                     metadata.Bytes(new byte[] { 0x6D, 8 });
@@ -214,10 +221,15 @@ namespace SqlServer
                     object value = reader.GetValue(i);
                     if (value is DBNull)
                     {
-                        if (kinds[i] == 'i' || kinds[i] == 'f')
+                        if (kinds[i] == 'i' || kinds[i] == '4' || kinds[i] == 'f')
                             reply.Byte(0);
                         else
                             reply.UInt16(0xFFFF);
+                    }
+                    else if (kinds[i] == '4')
+                    {
+                        reply.Byte(4);
+                        reply.Bytes(BitConverter.GetBytes(Convert.ToInt32(value)));
                     }
                     else if (kinds[i] == 'i')
                     {

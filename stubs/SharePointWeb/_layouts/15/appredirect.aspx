@@ -1,0 +1,9 @@
+<%@ Page Language="C#" Inherits="SharePointWeb.AppRedirectPage" %>
+<html>
+<body onload="document.forms[0].submit()">
+    <form method="post" action="<%= HttpUtility.HtmlAttributeEncode(AppUrl) %>">
+        <input type="hidden" name="SPAppToken" value="<%= HttpUtility.HtmlAttributeEncode(AppToken) %>" />
+        <input type="hidden" name="SPHostUrl" value="<%= HttpUtility.HtmlAttributeEncode(HostUrl) %>" />
+    </form>
+</body>
+</html>

@@ -1,0 +1,10 @@
+-- Seed of the Contacts catalog for the SQL Server stand-in: the contacts app's database.
+CREATE TABLE Contacts (
+    Id INT PRIMARY KEY,
+    FirstName NVARCHAR(100),
+    LastName NVARCHAR(100),
+    Email NVARCHAR(200)
+);
+INSERT INTO Contacts VALUES (1, 'Paolo', 'Pialorsi', 'paolo@contacts.example');
+INSERT INTO Contacts VALUES (2, 'Marco', 'Russo', 'marco@contacts.example');
+INSERT INTO Contacts VALUES (3, 'Alice', 'Smith', 'alice@contacts.example');
