@@ -8,19 +8,9 @@ namespace ObbeNor.Tests
     {
         const string Portal = "http://portal.example/";
 
-        static void Host(params string[] args)
-        {
-            Assert.Equal(0, SharePointHost.Program.Main(args));
-        }
-
         static XElement List(Farm farm, string title)
         {
             return farm.Load().Descendants("List").Single(l => (string)l.Attribute("Title") == title);
-        }
-
-        static string[] History(Farm farm)
-        {
-            return List(farm, "Workflow History").Elements("Item").Select(i => (string)i.Attribute("Description")).ToArray();
         }
 
         static string Data(string root, string manager, string second)
@@ -34,20 +24,20 @@ namespace ObbeNor.Tests
             using (var farm = new Farm())
             {
                 string association = "association=" + Data("AssociationDataConfiguration", "OBBENOR\\bob", "<OfferEuroAmountLimit>10000</OfferEuroAmountLimit>");
-                Host("start", "OffersApprovalWorkflow", Portal, "Offers", "2", association, "wait", "10",
+                Farm.Host("start", "OffersApprovalWorkflow", Portal, "Offers", "2", association, "wait", "10",
                     "start", "OffersApprovalWorkflow", Portal, "Offers", "1", association,
                     "initiation=" + Data("InitiationDataConfiguration", "OBBENOR\\alice", "<ApprovalRequestNotes>Check it</ApprovalRequestNotes>"), "wait");
-                Assert.Equal(new[] { "Approval not required!", "Approval Workflow Completed" }, History(farm));
+                Assert.Equal(new[] { "Approval not required!", "Approval Workflow Completed" }, farm.History());
                 XElement task = List(farm, "Tasks").Elements("Item").Single();
                 Assert.Equal("OBBENOR\\alice", (string)task.Attribute("AssignedTo"));
                 Assert.Equal("Check it", (string)task.Attribute("Body"));
                 Assert.Equal("Please approve offer Offer for Contoso", (string)task.Attribute("Title"));
 
-                Host("task", Portal, "1", "ObbeNorApprovalTaskOutcome=approved", "wait");
+                Farm.Host("task", Portal, "1", "ObbeNorApprovalTaskOutcome=approved", "wait");
                 Assert.Equal("Not Started", (string)List(farm, "Tasks").Element("Item").Attribute("Status"));
-                Host("task", Portal, "1", "ObbeNorApprovalTaskOutcome=Rejected", "wait", "10");
+                Farm.Host("task", Portal, "1", "ObbeNorApprovalTaskOutcome=Rejected", "wait", "10");
                 Assert.Equal("Rejected", (string)List(farm, "Tasks").Element("Item").Attribute("WorkflowOutcome"));
-                Assert.Equal(3, History(farm).Length);
+                Assert.Equal(3, farm.History().Length);
             }
         }
 
@@ -61,9 +51,9 @@ namespace ObbeNor.Tests
         {
             using (var farm = new Farm())
             {
-                Host("start", "CRMOffersApprovalWorkflow", Portal, "ObbeNor CRM Offers", "2", CrmAssociation, "wait", "10");
+                Farm.Host("start", "CRMOffersApprovalWorkflow", Portal, "ObbeNor CRM Offers", "2", CrmAssociation, "wait", "10");
                 Assert.Equal("Faulted", (string)farm.Load().Descendants("Workflow").Single().Attribute("State"));
-                Assert.Equal(new[] { "Approval not required!" }, History(farm));
+                Assert.Equal(new[] { "Approval not required!" }, farm.History());
             }
         }
 
@@ -72,7 +62,7 @@ namespace ObbeNor.Tests
         {
             using (var farm = new Farm())
             {
-                Host("feature", "activate", "CRMServiceFeatureEventReceiver", Portal, "webapp",
+                Farm.Host("feature", "activate", "CRMServiceFeatureEventReceiver", Portal, "webapp",
                     "start", "CRMOffersApprovalWorkflow", Portal, "ObbeNor CRM Offers", "1", CrmAssociation, "wait");
                 XElement task = List(farm, "Tasks").Elements("Item").Single();
                 Assert.Equal("OBBENOR\\bob", (string)task.Attribute("AssignedTo"));
@@ -82,10 +72,10 @@ namespace ObbeNor.Tests
                 task = List(farm, "Tasks").Element("Item");
                 Assert.Equal("Automatically approved!", (string)task.Attribute("ObbeNorCRMApprovalTaskNotes"));
                 Assert.Equal("Approved", (string)task.Attribute("WorkflowOutcome"));
-                Assert.Equal(new[] { "Offer submitted to CRM" }, History(farm));
+                Assert.Equal(new[] { "Offer submitted to CRM" }, farm.History());
 
-                Host("wait", "70");
-                Assert.Equal(new[] { "Offer submitted to CRM", "Approval Workflow Completed" }, History(farm));
+                Farm.Host("wait", "70");
+                Assert.Equal(new[] { "Offer submitted to CRM", "Approval Workflow Completed" }, farm.History());
                 Assert.Matches("^CRM_CODE_[0-9]{4}$", (string)List(farm, "ObbeNor CRM Offers").Element("Item").Attribute("ObbeNorCRMExternalCode"));
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
 using Xunit;
@@ -24,6 +25,13 @@ namespace ObbeNor.Tests
         public XElement Load()
         {
             return XDocument.Load(Path).Root;
+        }
+
+        // The descriptions logged to the workflow history lists.
+        public string[] History()
+        {
+            return Load().Descendants("List").Where(l => (string)l.Attribute("Title") == "Workflow History")
+                .Elements("Item").Select(i => (string)i.Attribute("Description")).ToArray();
         }
 
         public static string Run(string assemblyFile, params string[] args)

@@ -8,17 +8,6 @@ namespace ObbeNor.Tests
 {
     public class WorkflowTests
     {
-        static void Host(params string[] args)
-        {
-            Assert.Equal(0, SharePointHost.Program.Main(args));
-        }
-
-        static string[] History(Farm farm)
-        {
-            return farm.Load().Descendants("List").Where(l => (string)l.Attribute("Title") == "Workflow History")
-                .Elements("Item").Select(i => (string)i.Attribute("Description")).ToArray();
-        }
-
         static XElement Task(Farm farm)
         {
             return farm.Load().Descendants("List").Single(l => (string)l.Attribute("Title") == "Tasks").Elements("Item").Single();
@@ -29,8 +18,8 @@ namespace ObbeNor.Tests
         {
             using (var farm = new Farm())
             {
-                Host("start", "SampleSiteWF", "http://portal.example/", "wait", "10");
-                Assert.Equal(new[] { "This is a sample site-level workflow!" }, History(farm));
+                Farm.Host("start", "SampleSiteWF", "http://portal.example/", "wait", "10");
+                Assert.Equal(new[] { "This is a sample site-level workflow!" }, farm.History());
                 Assert.Equal("Completed", (string)farm.Load().Descendants("Workflow").Single().Attribute("State"));
             }
         }
@@ -40,14 +29,14 @@ namespace ObbeNor.Tests
         {
             using (var farm = new Farm())
             {
-                Host("start", "ApprovalWorkflow", "http://portal.example/", "Offers", "1", "wait",
+                Farm.Host("start", "ApprovalWorkflow", "http://portal.example/", "Offers", "1", "wait",
                     "item", "http://portal.example/", "Offers", "1", "_ModerationStatus=2", "wait");
                 Assert.Equal("EXAMPLEDOMAIN\\Approver", (string)Task(farm).Attribute("AssignedTo"));
                 Assert.Equal("Not Started", (string)Task(farm).Attribute("Status"));
 
-                Host("item", "http://portal.example/", "Offers", "1", "_ModerationStatus=1", "wait", "10");
+                Farm.Host("item", "http://portal.example/", "Offers", "1", "_ModerationStatus=1", "wait", "10");
                 Assert.Equal("Evaluation completed!", (string)Task(farm).Attribute("WorkflowOutcome"));
-                Assert.Equal(new[] { "Rejected" }, History(farm));
+                Assert.Equal(new[] { "Rejected" }, farm.History());
             }
         }
 
@@ -58,7 +47,7 @@ namespace ObbeNor.Tests
             Environment.SetEnvironmentVariable("SP_MAIL_DROP", drop);
             using (var farm = new Farm())
             {
-                Host("start", "ApprovalWorkflow", "http://portal.example/", "Offers", "2", "wait",
+                Farm.Host("start", "ApprovalWorkflow", "http://portal.example/", "Offers", "2", "wait",
                     "item", "http://portal.example/", "Offers", "2", "_ModerationStatus=0", "wait", "10");
                 string[] mails = Directory.GetFiles(drop).OrderBy(f => f).Select(File.ReadAllText).ToArray();
                 Assert.Equal(new[] { "Workflow Starting", "Workflow Started", "Workflow Completed" },

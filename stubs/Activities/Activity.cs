@@ -252,8 +252,8 @@ namespace System.Activities
             var outputs = new Dictionary<string, object>();
             foreach (PropertyInfo property in Activity.Arguments(workflow.GetType()).Where(p => p.PropertyType.GetGenericTypeDefinition() == typeof(OutArgument<>)))
             {
-                context.Declare(property.Name, ((Argument)Activator.CreateInstance(property.PropertyType)).ArgumentType, null);
                 var argument = (Argument)Activator.CreateInstance(property.PropertyType);
+                context.Declare(property.Name, argument.ArgumentType, null);
                 argument.ExpressionActivity = new Reference(property.Name);
                 property.SetValue(workflow, argument, null);
             }
