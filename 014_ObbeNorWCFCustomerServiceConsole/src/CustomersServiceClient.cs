@@ -20,10 +20,6 @@ namespace ObbeNor.WCFCustomerService.ConsoleConsumer.CustomersServiceReference {
         public string Country { get; set; }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    public interface ICustomersServiceChannel : ObbeNor.WCFCustomerService.ConsoleConsumer.CustomersServiceReference.ICustomersService, System.ServiceModel.IClientChannel {
-    }
-    
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class CustomersServiceClient : System.ServiceModel.ClientBase<ObbeNor.WCFCustomerService.ConsoleConsumer.CustomersServiceReference.ICustomersService>, ObbeNor.WCFCustomerService.ConsoleConsumer.CustomersServiceReference.ICustomersService {

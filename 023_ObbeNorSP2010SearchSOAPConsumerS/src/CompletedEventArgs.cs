@@ -1,7 +1,6 @@
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
-using System.Data;
 using System.Diagnostics;
 
 namespace ObbeNor.SP2010.Search.SOAPConsumer.SearchServiceReference
@@ -12,22 +11,9 @@ namespace ObbeNor.SP2010.Search.SOAPConsumer.SearchServiceReference
     [DesignerCategoryAttribute("code")]
     public partial class StatusCompletedEventArgs : AsyncCompletedEventArgs
     {
-        private object[] results;
-
-        internal StatusCompletedEventArgs(object[] results, Exception exception, Boolean cancelled, Object userState) :
+        internal StatusCompletedEventArgs(Exception exception, Boolean cancelled, Object userState) :
             base(exception, cancelled, userState)
         {
-            this.results = results;
-        }
-
-        /// <remarks/>
-        public string Result
-        {
-            get
-            {
-                RaiseExceptionIfNecessary();
-                return ((string)(this.results[0]));
-            }
         }
     }
 
@@ -37,22 +23,9 @@ namespace ObbeNor.SP2010.Search.SOAPConsumer.SearchServiceReference
     [DesignerCategoryAttribute("code")]
     public partial class RegistrationCompletedEventArgs : AsyncCompletedEventArgs
     {
-        private object[] results;
-
-        internal RegistrationCompletedEventArgs(object[] results, Exception exception, Boolean cancelled, Object userState) :
+        internal RegistrationCompletedEventArgs(Exception exception, Boolean cancelled, Object userState) :
             base(exception, cancelled, userState)
         {
-            this.results = results;
-        }
-
-        /// <remarks/>
-        public string Result
-        {
-            get
-            {
-                RaiseExceptionIfNecessary();
-                return ((string)(this.results[0]));
-            }
         }
     }
 
@@ -87,22 +60,9 @@ namespace ObbeNor.SP2010.Search.SOAPConsumer.SearchServiceReference
     [DesignerCategoryAttribute("code")]
     public partial class QueryExCompletedEventArgs : AsyncCompletedEventArgs
     {
-        private object[] results;
-
-        internal QueryExCompletedEventArgs(object[] results, Exception exception, Boolean cancelled, Object userState) :
+        internal QueryExCompletedEventArgs(Exception exception, Boolean cancelled, Object userState) :
             base(exception, cancelled, userState)
         {
-            this.results = results;
-        }
-
-        /// <remarks/>
-        public DataSet Result
-        {
-            get
-            {
-                RaiseExceptionIfNecessary();
-                return ((DataSet)(this.results[0]));
-            }
         }
     }
 
@@ -112,22 +72,9 @@ namespace ObbeNor.SP2010.Search.SOAPConsumer.SearchServiceReference
     [DesignerCategoryAttribute("code")]
     public partial class GetPortalSearchInfoCompletedEventArgs : AsyncCompletedEventArgs
     {
-        private object[] results;
-
-        internal GetPortalSearchInfoCompletedEventArgs(object[] results, Exception exception, Boolean cancelled, Object userState) :
+        internal GetPortalSearchInfoCompletedEventArgs(Exception exception, Boolean cancelled, Object userState) :
             base(exception, cancelled, userState)
         {
-            this.results = results;
-        }
-
-        /// <remarks/>
-        public string Result
-        {
-            get
-            {
-                RaiseExceptionIfNecessary();
-                return ((string)(this.results[0]));
-            }
         }
     }
 
@@ -137,22 +84,9 @@ namespace ObbeNor.SP2010.Search.SOAPConsumer.SearchServiceReference
     [DesignerCategoryAttribute("code")]
     public partial class GetSearchMetadataCompletedEventArgs : AsyncCompletedEventArgs
     {
-        private object[] results;
-
-        internal GetSearchMetadataCompletedEventArgs(object[] results, Exception exception, Boolean cancelled, Object userState) :
+        internal GetSearchMetadataCompletedEventArgs(Exception exception, Boolean cancelled, Object userState) :
             base(exception, cancelled, userState)
         {
-            this.results = results;
-        }
-
-        /// <remarks/>
-        public DataSet Result
-        {
-            get
-            {
-                RaiseExceptionIfNecessary();
-                return ((DataSet)(this.results[0]));
-            }
         }
     }
 }

@@ -19,18 +19,11 @@ namespace ObbeNor.SP2013.ContactsAppAutoHostedWeb
         private static readonly string ClientSecret = ConfigurationManager.AppSettings["ClientSecret"];
 
         /// <summary>
-        /// The context token of the request, under any of the names SharePoint posts it with, or null.
+        /// The context token that SharePoint posts to the app (the SPAppToken form field), or null.
         /// </summary>
         public static string GetContextTokenFromRequest(HttpRequest request)
         {
-            foreach (string name in new[] { "AppContext", "AppContextToken", "AccessToken", "SPAppToken" })
-            {
-                if (!string.IsNullOrEmpty(request.Form[name]))
-                    return request.Form[name];
-                if (!string.IsNullOrEmpty(request.QueryString[name]))
-                    return request.QueryString[name];
-            }
-            return null;
+            return request.Form["SPAppToken"];
         }
 
         /// <summary>

@@ -19,8 +19,6 @@ namespace System.Activities
 {
     public abstract class Activity
     {
-        public string DisplayName { get; set; }
-
         // The body loaded from the activity's XAML.
         public Activity Implementation { get; set; }
 
@@ -86,8 +84,6 @@ namespace System.Activities
 
     public abstract class Location
     {
-        public abstract Type LocationType { get; }
-
         public object Value
         {
             get { return ValueCore; }
@@ -99,8 +95,6 @@ namespace System.Activities
 
     public class Location<T> : Location
     {
-        public override Type LocationType { get { return typeof(T); } }
-
         public virtual T Value { get; set; }
 
         protected override object ValueCore
@@ -185,11 +179,6 @@ namespace System.Activities
         }
 
         internal override Type ArgumentType { get { return typeof(T); } }
-
-        public void Set(ActivityContext context, T value)
-        {
-            Assign(context.Parent, value);
-        }
     }
 
     // The scope an activity runs in: its locations, and the compiled root that answers its

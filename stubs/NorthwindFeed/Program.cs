@@ -58,11 +58,11 @@ namespace NorthwindFeed
             }
         }
 
-        static readonly string[] Columns = { "CustomerID", "CompanyName", "ContactName", "ContactTitle", "City", "Country" };
+        static readonly string[] Columns = { "CustomerID", "CompanyName", "ContactName", "ContactTitle", "Country" };
 
         static string Answer(string target, out int status)
         {
-            Match request = Regex.Match(target, @"/Northwind\.svc/Customers\('([^']*)'\)(\?\$select=([\w,]+))?");
+            Match request = Regex.Match(target, @"/Northwind\.svc/Customers\('([^']*)'\)\?\$select=([\w,]+)");
             Dictionary<string, object> customer = null;
             if (request.Success)
                 lock (data)
@@ -79,9 +79,8 @@ namespace NorthwindFeed
                 return "{\"error\":{\"code\":\"\",\"message\":{\"lang\":\"en-US\",\"value\":\"Resource not found for the segment 'Customers'.\"}}}";
             }
             status = 200;
-            IEnumerable<string> selected = request.Groups[3].Success ? request.Groups[3].Value.Split(',').Where(Columns.Contains) : Columns;
-            return "{\"d\":{\"__metadata\":{\"uri\":\"http://services.odata.org/Northwind/Northwind.svc/Customers('" + customer["CustomerID"] +
-                "')\",\"type\":\"NorthwindModel.Customer\"}" + string.Concat(selected.Select(c => ",\"" + c + "\":" + Json(customer[c]))) + "}}";
+            IEnumerable<string> selected = request.Groups[2].Value.Split(',').Where(Columns.Contains);
+            return "{\"d\":{" + string.Join(",", selected.Select(c => "\"" + c + "\":" + Json(customer[c]))) + "}}";
         }
 
         static string Json(object value)

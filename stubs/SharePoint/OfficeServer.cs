@@ -28,11 +28,6 @@ namespace Microsoft.SharePoint
         {
             return id.id.StartsWith(this.id, StringComparison.OrdinalIgnoreCase);
         }
-
-        public override string ToString()
-        {
-            return id;
-        }
     }
 
     public class SPFolder
@@ -112,17 +107,6 @@ namespace Microsoft.Office.Word.Server.Conversions
 {
     public enum SaveFormat
     {
-        Automatic,
-        Document,
-        DocumentMacroEnabled,
-        Document97,
-        Template,
-        TemplateMacroEnabled,
-        Template97,
-        MHTML,
-        PDF,
-        RTF,
-        XML,
         XPS
     }
 

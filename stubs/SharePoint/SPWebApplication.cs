@@ -83,12 +83,11 @@ namespace Microsoft.SharePoint.Administration
             FarmStore.Save();
         }
 
-        // The web.config of a web application: the web front end's (SP_WEB_CONFIG, default
-        // stubs/SharePointWeb/web.config) with the applied modifications.
+        // The web.config of a web application: the web front end's (stubs/SharePointWeb/web.config)
+        // with the applied modifications.
         internal static XDocument WebConfig(SPWebApplication webApplication)
         {
-            XDocument config = XDocument.Load(Environment.GetEnvironmentVariable("SP_WEB_CONFIG")
-                ?? System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "SharePointWeb", "web.config"));
+            XDocument config = XDocument.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "SharePointWeb", "web.config"));
             foreach (XElement m in webApplication.Element.Elements("AppliedWebConfigModification").Where(m => m.Get("Type") == "EnsureChildNode"))
             {
                 XElement parent = config.Root;

@@ -92,16 +92,13 @@ namespace Microsoft.SharePoint.Workflow
     public enum SPWorkflowState
     {
         None = 0,
-        Locked = 1,
         Running = 2,
-        Completed = 4,
-        Cancelled = 8
+        Completed = 4
     }
 
     public enum SPWorkflowAssignedToFilter
     {
-        None,
-        CurrentUser
+        None
     }
 
     public class SPWorkflowFilter
@@ -109,15 +106,9 @@ namespace Microsoft.SharePoint.Workflow
         public SPWorkflowFilter(SPWorkflowState inclusiveFilterStates, SPWorkflowState exclusiveFilterStates, SPWorkflowAssignedToFilter assignedTo)
         {
             InclusiveFilterStates = inclusiveFilterStates;
-            ExclusiveFilterStates = exclusiveFilterStates;
-            AssignedTo = assignedTo;
         }
 
         public SPWorkflowState InclusiveFilterStates { get; private set; }
-
-        public SPWorkflowState ExclusiveFilterStates { get; private set; }
-
-        public SPWorkflowAssignedToFilter AssignedTo { get; private set; }
     }
 
     public class SPWorkflowCollection : List<SPWorkflow>

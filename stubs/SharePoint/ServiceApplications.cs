@@ -130,7 +130,6 @@ namespace Microsoft.SharePoint.Administration
 
     public enum SPDatabaseParameterOptions
     {
-        None,
         CreateNewDatabase
     }
 
@@ -144,11 +143,9 @@ namespace Microsoft.SharePoint.Administration
 
         public string Server { get; private set; }
 
-        public string FailoverPartner { get; private set; }
-
         public static SPDatabaseParameters CreateParameters(string database, string server, NetworkCredential credential, string failoverPartner, SPDatabaseParameterOptions options)
         {
-            return new SPDatabaseParameters { Database = database, Server = server ?? "(default)", FailoverPartner = failoverPartner };
+            return new SPDatabaseParameters { Database = database, Server = server ?? "(default)" };
         }
     }
 }
@@ -158,9 +155,7 @@ namespace Microsoft.SharePoint.Administration.AccessControl
     [Flags]
     public enum SPIisWebServiceApplicationRights
     {
-        None = 0,
-        Read = 1,
-        FullControl = 3
+        Read = 1
     }
 }
 

@@ -27,10 +27,8 @@ namespace SharePointWeb
             var claims = new
             {
                 aud = app.Get("ClientId") + "/" + new Uri(AppUrl).Authority + "@" + realm,
-                iss = "00000001-0000-0000-c000-000000000000@" + realm,
                 nbf = now,
-                exp = now + 3600,
-                nameid = web.CurrentUser.LoginName
+                exp = now + 3600
             };
             string unsigned = Base64Url(Encoding.UTF8.GetBytes("{\"typ\":\"JWT\",\"alg\":\"HS256\"}")) + "." +
                 Base64Url(Encoding.UTF8.GetBytes(new JavaScriptSerializer().Serialize(claims)));

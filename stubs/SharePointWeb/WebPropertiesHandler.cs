@@ -1,5 +1,5 @@
-// Stand-in for the client object model's service: the title and URL of the farm web that the
-// request names, as JSON, for the sp.js stand-in.
+// Stand-in for the client object model's service: the title of the farm web that the request
+// names, as JSON, for the sp.js stand-in.
 using System.Web;
 using System.Web.Script.Serialization;
 using Microsoft.SharePoint;
@@ -14,7 +14,7 @@ namespace SharePointWeb
         {
             SPWeb web = SPContext.Current.Web;
             context.Response.ContentType = "application/json";
-            context.Response.Write(new JavaScriptSerializer().Serialize(new { web.Title, web.Url }));
+            context.Response.Write(new JavaScriptSerializer().Serialize(new { web.Title }));
         }
     }
 }

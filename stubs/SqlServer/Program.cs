@@ -52,8 +52,6 @@ namespace SqlServer
                             catalog = Login(message, reply);
                         else if (type == 0x01)
                             Batch(catalog, message, reply);
-                        else if (type == 0x0E)
-                            reply.Done(0, 0);
                         else
                             continue;
                         reply.Send(stream, type == 0x12 ? (byte)0x12 : (byte)0x04);

@@ -10,19 +10,16 @@ namespace System.Workflow.ComponentModel
 {
     public sealed class DependencyProperty
     {
-        DependencyProperty(string name, Type propertyType)
+        DependencyProperty(Type propertyType)
         {
-            Name = name;
             PropertyType = propertyType;
         }
-
-        public string Name { get; private set; }
 
         public Type PropertyType { get; private set; }
 
         public static DependencyProperty Register(string name, Type propertyType, Type ownerType)
         {
-            return new DependencyProperty(name, propertyType);
+            return new DependencyProperty(propertyType);
         }
     }
 

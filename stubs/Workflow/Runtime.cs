@@ -170,11 +170,6 @@ namespace System.Workflow.Runtime
 
         public Exception Fault { get; private set; }
 
-        public WorkflowStatus Status
-        {
-            get { lock (queue) return status; }
-        }
-
         public void Start()
         {
             new Thread(Run) { IsBackground = true }.Start();

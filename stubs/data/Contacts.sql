@@ -5,6 +5,6 @@ CREATE TABLE Contacts (
     LastName NVARCHAR(100),
     Email NVARCHAR(200)
 );
-INSERT INTO Contacts VALUES (1, 'Paolo', 'Pialorsi', 'paolo@contacts.example');
-INSERT INTO Contacts VALUES (2, 'Marco', 'Russo', 'marco@contacts.example');
+INSERT INTO Contacts VALUES (1, 'Nora', 'Lindqvist', 'nora@contacts.example');
+INSERT INTO Contacts VALUES (2, 'Omar', 'Brandt', 'omar@contacts.example');
 INSERT INTO Contacts VALUES (3, 'Alice', 'Smith', 'alice@contacts.example');

@@ -1,4 +1,5 @@
 <%@ Page Language="C#" Inherits="SharePointWeb.AppRedirectPage" %>
+<%-- Stand-in for SharePoint's app redirect page: posts the app's context token (AppRedirectPage.cs). --%>
 <html>
 <body onload="document.forms[0].submit()">
     <form method="post" action="<%= HttpUtility.HtmlAttributeEncode(AppUrl) %>">

@@ -8,11 +8,10 @@ var SP = SP || {};
         this.properties = {};
     }
     Web.prototype.get_title = function () { return this.properties.Title; };
-    Web.prototype.get_url = function () { return this.properties.Url; };
 
-    function ClientContext(url) {
+    function ClientContext() {
         var path = window.location.pathname;
-        this.url = url || path.substring(0, path.indexOf('/_layouts/'));
+        this.url = path.substring(0, path.indexOf('/_layouts/'));
         this.web = new Web(this);
         this.pending = [];
     }
