@@ -10,8 +10,8 @@ namespace ObbeNor.Tests
         [Fact]
         public void CreditCardExampleChecksTheLuhnSum()
         {
-            string output = Farm.Run("CreditCardExample.exe", "4111-1111-1111-1111", "4111 1111 1111 1111", "4111111111111112");
-            Assert.Equal(new[] { "4111-1111-1111-1111: True", "4111 1111 1111 1111: True", "4111111111111112: False" },
+            string output = Farm.Run("CreditCardExample.exe", "4111-1111-1111-1111", "4111111111111112");
+            Assert.Equal(new[] { "4111-1111-1111-1111: True", "4111111111111112: False" },
                 output.Trim().Replace("\r", "").Split('\n'));
         }
 

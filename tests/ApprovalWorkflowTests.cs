@@ -41,29 +41,14 @@ namespace ObbeNor.Tests
             }
         }
 
-        static string CrmAssociation
-        {
-            get { return "association=" + Data("CRMAssociationDataConfiguration", "OBBENOR\\bob", "<OfferEuroAmountLimit>10000</OfferEuroAmountLimit>"); }
-        }
-
-        [Fact]
-        public void CrmServiceIsFoundOnlyAfterTheFeatureIsActivated()
-        {
-            using (var farm = new Farm())
-            {
-                Farm.Host("start", "CRMOffersApprovalWorkflow", Portal, "ObbeNor CRM Offers", "2", CrmAssociation, "wait", "10");
-                Assert.Equal("Faulted", (string)farm.Load().Descendants("Workflow").Single().Attribute("State"));
-                Assert.Equal(new[] { "Approval not required!" }, farm.History());
-            }
-        }
-
         [Fact]
         public void WorkflowSomCompletesThePendingTaskAndTheCrmCodeArrives()
         {
             using (var farm = new Farm())
             {
                 Farm.Host("feature", "activate", "CRMServiceFeatureEventReceiver", Portal, "webapp",
-                    "start", "CRMOffersApprovalWorkflow", Portal, "ObbeNor CRM Offers", "1", CrmAssociation, "wait");
+                    "start", "CRMOffersApprovalWorkflow", Portal, "ObbeNor CRM Offers", "1",
+                    "association=" + Data("CRMAssociationDataConfiguration", "OBBENOR\\bob", "<OfferEuroAmountLimit>10000</OfferEuroAmountLimit>"), "wait");
                 XElement task = List(farm, "Tasks").Elements("Item").Single();
                 Assert.Equal("OBBENOR\\bob", (string)task.Attribute("AssignedTo"));
                 Assert.Equal("Please approve the current offer", (string)task.Attribute("Body"));

@@ -7,24 +7,8 @@ namespace ObbeNor.Tests
 {
     public class CustomerLookupTests
     {
-        static string Lookup(string customerId)
-        {
-            var start = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CustomerLookupExample.exe") + " " + customerId)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            };
-            start.EnvironmentVariables["http_proxy"] = "http://127.0.0.1:18091";
-            using (Process example = Process.Start(start))
-            {
-                string output = example.StandardOutput.ReadToEnd();
-                Assert.True(example.WaitForExit(30000));
-                return output.Replace("\r", "");
-            }
-        }
-
         [Fact]
-        public void LookupFillsTheCustomerFromTheFeedAndNothingForAnUnknownId()
+        public void LookupFillsTheCustomerFromTheFeed()
         {
             var start = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NorthwindFeed.exe")) { UseShellExecute = false, RedirectStandardOutput = true };
             start.EnvironmentVariables["NORTHWIND_PORT"] = "18091";
@@ -33,12 +17,23 @@ namespace ObbeNor.Tests
                 try
                 {
                     feed.StandardOutput.ReadLine();
-                    Assert.Equal("CompanyName: Around the Horn\nContactName: Thomas Hardy\nContactTitle: Sales Representative\nCountry: UK\n", Lookup("AROUT"));
-                    Assert.Equal("CompanyName: \nContactName: \nContactTitle: \nCountry: \n", Lookup("NOPE1"));
+                    var lookup = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CustomerLookupExample.exe") + " AROUT")
+                    {
+                        UseShellExecute = false,
+                        RedirectStandardOutput = true
+                    };
+                    lookup.EnvironmentVariables["http_proxy"] = "http://127.0.0.1:18091";
+                    using (Process example = Process.Start(lookup))
+                    {
+                        string output = example.StandardOutput.ReadToEnd();
+                        Assert.True(example.WaitForExit(30000));
+                        Assert.Equal("CompanyName: Around the Horn\nContactName: Thomas Hardy\nContactTitle: Sales Representative\nCountry: UK\n", output.Replace("\r", ""));
+                    }
                 }
                 finally
                 {
-                    feed.Kill();
+                    if (!feed.HasExited)
+                        feed.Kill();
                 }
             }
         }

@@ -33,7 +33,8 @@ namespace ObbeNor.Tests
                 }
                 finally
                 {
-                    service.Kill();
+                    if (!service.HasExited)
+                        service.Kill();
                 }
             }
         }

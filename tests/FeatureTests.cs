@@ -16,13 +16,13 @@ namespace ObbeNor.Tests
         {
             using (var farm = new Farm())
             {
-                SharePointHost.Program.Main(new[] { "feature", "activate", "SampleWebPartEventReceiver", "http://portal.example/",
-                    "feature", "activate", "SampleWebPartEventReceiver", "http://portal.example/" });
+                Farm.Host("feature", "activate", "SampleWebPartEventReceiver", "http://portal.example/",
+                    "feature", "activate", "SampleWebPartEventReceiver", "http://portal.example/");
                 XElement list = SampleLists(farm).Single();
                 Assert.Equal("Events", (string)list.Attribute("Template"));
                 Assert.True((bool)list.Attribute("OnQuickLaunch"));
 
-                SharePointHost.Program.Main(new[] { "feature", "deactivate", "SampleWebPartEventReceiver", "http://portal.example/" });
+                Farm.Host("feature", "deactivate", "SampleWebPartEventReceiver", "http://portal.example/");
                 Assert.Empty(SampleLists(farm));
             }
         }

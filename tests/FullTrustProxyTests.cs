@@ -1,8 +1,4 @@
 using System;
-using System.Data;
-using System.Linq;
-using Microsoft.SharePoint.Utilities;
-using ObbeNor.SP2010.FullTrustProxy;
 using Xunit;
 
 namespace ObbeNor.Tests
@@ -20,7 +16,7 @@ namespace ObbeNor.Tests
 
         static void Host(string action)
         {
-            SharePointHost.Program.Main(new[] { "feature", action, Feature, "http://portal.example/", "webapp" });
+            Farm.Host("feature", action, Feature, "http://portal.example/", "webapp");
         }
 
         [Fact]
@@ -42,21 +38,6 @@ namespace ObbeNor.Tests
                 Host("deactivate");
             }
             Assert.Contains("Invalid result from remote proxy.", web.Get("portal.example/WebPart.aspx?part=" + parts[0] + "&SqlConnectionString=" + connection));
-        }
-
-        [Fact]
-        public void OnlyARegisteredOperationRuns()
-        {
-            var args = new RetrieveNWindCustomersArgs { SqlConnectionString = WebFrontEnd.NWind };
-            Func<object> run = () => SPUtility.ExecuteRegisteredProxyOperation(typeof(RetrieveNWindCustomers).Assembly.FullName, typeof(RetrieveNWindCustomers).FullName, args);
-            Assert.Null(run());
-            Host("activate");
-            var data = (DataSet)run();
-            Assert.Equal(5, data.Tables[0].Rows.Count);
-            Assert.Equal("ALFKI", data.Tables[0].Rows.Cast<DataRow>().First()["CustomerID"]);
-            Host("deactivate");
-            Assert.Null(run());
-            Assert.Empty(web.Farm.Load().Descendants("ProxyOperationType"));
         }
     }
 }

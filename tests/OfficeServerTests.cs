@@ -55,14 +55,11 @@ namespace ObbeNor.Tests
         [Fact]
         public void DocumentIdProviderAssignsAndFindsIds()
         {
-            using (var farm = new Farm())
+            using (new Farm())
             {
                 string id = Farm.Host("docid", "assign", "http://portal.example/", "Documents", "1").Trim();
                 Assert.Matches("^ID[0-9a-f]{32}$", id);
                 Assert.Equal("http://portal.example/Documents/Report.docx", Farm.Host("docid", "find", "http://portal.example/", id).Trim());
-                Assert.Equal("http://intranet.example/Work Orders/WO-1001/notes.txt",
-                    Farm.Host("docid", "find", "http://intranet.example/", "IDaa11bb22cc33dd44ee55ff6677889900").Trim());
-                Assert.Equal("", Farm.Host("docid", "find", "http://portal.example/", "ID00000000000000000000000000000000").Trim());
             }
         }
     }

@@ -70,7 +70,8 @@ namespace ObbeNor.Tests
             }
             finally
             {
-                host.Kill();
+                if (!host.HasExited)
+                    host.Kill();
             }
         }
     }

@@ -18,9 +18,11 @@ namespace ObbeNor.Tests
 
         public WebFrontEnd()
         {
-            var sql = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SqlServer.exe")) { UseShellExecute = false };
+            var sql = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SqlServer.exe")) { UseShellExecute = false, RedirectStandardOutput = true };
             sql.EnvironmentVariables["SQL_PORT"] = "14330";
             sqlServer = Process.Start(sql);
+            if (sqlServer.StandardOutput.ReadLine() == null)
+                throw new InvalidOperationException("The SQL Server stand-in did not start on 127.0.0.1:14330; is the port in use?");
             var start = new ProcessStartInfo("setsid", "bash " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "SharePointWeb", "serve"))
             {
                 UseShellExecute = false,
@@ -61,7 +63,8 @@ namespace ObbeNor.Tests
         public void Dispose()
         {
             Process.Start("kill", "-TERM -- -" + process.Id).WaitForExit();
-            sqlServer.Kill();
+            if (!sqlServer.HasExited)
+                sqlServer.Kill();
             Farm.Dispose();
         }
     }

@@ -25,7 +25,7 @@ namespace ObbeNor.Tests
         }
 
         [Fact]
-        public void ApprovalWorkflowWaitsForApprovedModerationStatus()
+        public void ApprovalWorkflowWaitsWhilePendingThenLogsRejected()
         {
             using (var farm = new Farm())
             {
@@ -44,18 +44,27 @@ namespace ObbeNor.Tests
         public void WorkflowReceiverMailsTheOriginator()
         {
             string drop = Path.Combine(Path.GetTempPath(), "mail-" + Guid.NewGuid());
+            string previous = Environment.GetEnvironmentVariable("SP_MAIL_DROP");
             Environment.SetEnvironmentVariable("SP_MAIL_DROP", drop);
-            using (var farm = new Farm())
+            try
             {
-                Farm.Host("start", "ApprovalWorkflow", "http://portal.example/", "Offers", "2", "wait",
-                    "item", "http://portal.example/", "Offers", "2", "_ModerationStatus=0", "wait", "10");
-                string[] mails = Directory.GetFiles(drop).OrderBy(f => f).Select(File.ReadAllText).ToArray();
-                Assert.Equal(new[] { "Workflow Starting", "Workflow Started", "Workflow Completed" },
-                    mails.Select(m => m.Split('\n').Single(l => l.StartsWith("Subject: ")).Substring(9).Trim()));
-                Assert.All(mails, m => Assert.StartsWith("To: alice@portal.example", m));
-                Assert.Contains("Has been completed a workflow on item Offer for Fabrikam.", mails[2]);
+                using (new Farm())
+                {
+                    Farm.Host("start", "ApprovalWorkflow", "http://portal.example/", "Offers", "2", "wait",
+                        "item", "http://portal.example/", "Offers", "2", "_ModerationStatus=0", "wait", "10");
+                    string[] mails = Directory.GetFiles(drop).OrderBy(f => f).Select(File.ReadAllText).ToArray();
+                    Assert.Equal(new[] { "Workflow Starting", "Workflow Started", "Workflow Completed" },
+                        mails.Select(m => m.Split('\n').Single(l => l.StartsWith("Subject: ")).Substring(9).Trim()));
+                    Assert.All(mails, m => Assert.StartsWith("To: alice@portal.example", m));
+                    Assert.Contains("Has been completed a workflow on item Offer for Fabrikam.", mails[2]);
+                }
             }
-            Directory.Delete(drop, true);
+            finally
+            {
+                Environment.SetEnvironmentVariable("SP_MAIL_DROP", previous);
+                if (Directory.Exists(drop))
+                    Directory.Delete(drop, true);
+            }
         }
     }
 }
