@@ -7,6 +7,22 @@ namespace ObbeNor.Tests
 {
     public class CustomerLookupTests
     {
+        static string Lookup(string customerId)
+        {
+            var start = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CustomerLookupExample.exe") + " " + customerId)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            start.EnvironmentVariables["http_proxy"] = "http://127.0.0.1:18091";
+            using (Process example = Process.Start(start))
+            {
+                string output = example.StandardOutput.ReadToEnd();
+                Assert.True(example.WaitForExit(30000));
+                return output.Replace("\r", "");
+            }
+        }
+
         [Fact]
         public void LookupFillsTheCustomerFromTheFeed()
         {
@@ -17,18 +33,7 @@ namespace ObbeNor.Tests
                 try
                 {
                     feed.StandardOutput.ReadLine();
-                    var lookup = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CustomerLookupExample.exe") + " AROUT")
-                    {
-                        UseShellExecute = false,
-                        RedirectStandardOutput = true
-                    };
-                    lookup.EnvironmentVariables["http_proxy"] = "http://127.0.0.1:18091";
-                    using (Process example = Process.Start(lookup))
-                    {
-                        string output = example.StandardOutput.ReadToEnd();
-                        Assert.True(example.WaitForExit(30000));
-                        Assert.Equal("CompanyName: Around the Horn\nContactName: Thomas Hardy\nContactTitle: Sales Representative\nCountry: UK\n", output.Replace("\r", ""));
-                    }
+                    Assert.Equal("CompanyName: Around the Horn\nContactName: Thomas Hardy\nContactTitle: Sales Representative\nCountry: UK\n", Lookup("AROUT"));
                 }
                 finally
                 {
