@@ -1,5 +1,7 @@
 using System.Linq;
 using System.Xml.Linq;
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.Administration;
 using Xunit;
 
 namespace ObbeNor.Tests
@@ -47,8 +49,11 @@ namespace ObbeNor.Tests
             using (var farm = new Farm())
             {
                 Farm.Host("feature", "activate", "CRMServiceFeatureEventReceiver", Portal, "webapp",
+                    "feature", "activate", "CRMServiceFeatureEventReceiver", Portal, "webapp",
                     "start", "CRMOffersApprovalWorkflow", Portal, "ObbeNor CRM Offers", "1",
                     "association=" + Data("CRMAssociationDataConfiguration", "OBBENOR\\bob", "<OfferEuroAmountLimit>10000</OfferEuroAmountLimit>"), "wait");
+                XElement services = SPWebService.WebConfig(new SPSite(Portal).WebApplication).Root.Element("SharePoint").Element("WorkflowServices");
+                Assert.Single(services.Elements("WorkflowService"));
                 XElement task = List(farm, "Tasks").Elements("Item").Single();
                 Assert.Equal("OBBENOR\\bob", (string)task.Attribute("AssignedTo"));
                 Assert.Equal("Please approve the current offer", (string)task.Attribute("Body"));

@@ -17,7 +17,7 @@ namespace ObbeNor.Tests
                     "condition", "ObbeNorConditions.IsCheckedOutByUser", Portal, "2c7d9e85-4f1a-4b3c-9d2e-8a6f0c1b3d91", "2", "OBBENOR\\bob",
                     "condition", "ObbeNorConditions.FileNameExtension", Portal, "Documents", "1", ".DOCX",
                     "condition", "ObbeNorConditions.FileNameExtension", Portal, "Documents", "1", ".docx");
-                Assert.Equal(new[] { "Action AssignUserToGroup done", "True", "False", "False", "True", "False" },
+                Assert.Equal(new[] { "Action AssignUserToGroup done", "True", "False", "False", "True", "True" },
                     output.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0));
                 Assert.Contains("OBBENOR\\carol", farm.Load().Descendants("Group").Single().Elements("Member").Select(m => (string)m.Attribute("Login")));
             }

@@ -19,7 +19,7 @@ namespace ObbeNor.Tests
             Environment.CurrentDirectory = folder;
             try
             {
-                using (new Farm())
+                using (var farm = new Farm())
                 {
                     Farm.Run("ExportDocumentSet.exe");
                     Assert.Equal(new[] { "WO-1001.zip", "WO-1002.zip" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f));
@@ -30,6 +30,13 @@ namespace ObbeNor.Tests
                     }
                     var rerun = Assert.Throws<TargetInvocationException>(() => Farm.Run("ExportDocumentSet.exe"));
                     Assert.IsType<IOException>(rerun.InnerException);
+
+                    XElement root = farm.Load();
+                    root.Descendants("Item").Single(i => (string)i.Attribute("Title") == "WO-1002").SetAttributeValue("Title", "Hall 3/WO-1002");
+                    root.Document.Save(farm.Path);
+                    File.Delete(Path.Combine(folder, "WO-1001.zip"));
+                    Farm.Run("ExportDocumentSet.exe");
+                    Assert.Equal(new[] { "Hall 3_WO-1002.zip", "WO-1001.zip", "WO-1002.zip" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f));
                 }
             }
             finally

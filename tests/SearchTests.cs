@@ -20,8 +20,9 @@ namespace ObbeNor.Tests
         {
             const string Xsl = "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"><xsl:param name=\"CurrentUserName\"/>" +
                 "<xsl:template match=\"/\"><p><xsl:value-of select=\"$CurrentUserName\"/>: <xsl:value-of select=\"count(All_Results/Result)\"/></p></xsl:template></xsl:stylesheet>";
-            string page = web.Get("portal.example/WebPart.aspx?part=ObbeNorCoreResultsWebPart&k=contoso&Xsl=" + Uri.EscapeDataString(Xsl));
-            Assert.Contains("<p>Alice Smith: 2</p><div>Offer for Contoso</div><div>CRM offer for Contoso</div>", page);
+            string page = "portal.example/WebPart.aspx?part=ObbeNorCoreResultsWebPart&k=contoso&Xsl=" + Uri.EscapeDataString(Xsl);
+            Assert.Contains("<p>Alice Smith: 2</p><div>Offer for Contoso</div><div>CRM offer for Contoso</div>", web.Get(page));
+            Assert.Contains("<p>: 2</p>", web.Get(page, farm => farm.SetAttributeValue("CurrentUser", null)));
         }
 
         // Runs a copy of the consumer whose App.config names the test's web front end.

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Threading;
+using System.Xml.Linq;
 using Xunit;
 
 namespace ObbeNor.Tests
@@ -58,6 +59,23 @@ namespace ObbeNor.Tests
         {
             using (var client = new WebClient())
                 return client.DownloadString(Url(path));
+        }
+
+        // The page on the farm as edit changes it; the farm is put back afterwards.
+        public string Get(string path, Action<XElement> edit)
+        {
+            string saved = File.ReadAllText(Farm.Path);
+            XDocument farm = XDocument.Parse(saved);
+            edit(farm.Root);
+            farm.Save(Farm.Path);
+            try
+            {
+                return Get(path);
+            }
+            finally
+            {
+                File.WriteAllText(Farm.Path, saved);
+            }
         }
 
         public void Dispose()

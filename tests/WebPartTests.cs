@@ -31,9 +31,12 @@ namespace ObbeNor.Tests
         }
 
         [Fact]
-        public void ShowWelcomeGreetsTheCurrentUser()
+        public void ShowWelcomeGreetsTheCurrentUserWithAnEncodedName()
         {
-            Assert.Contains("Welcome Alice Smith", web.Get("portal.example/WebPart.aspx?part=ShowWelcome"));
+            const string Page = "portal.example/WebPart.aspx?part=ShowWelcome";
+            Assert.Contains("Welcome Alice Smith", web.Get(Page));
+            Assert.Contains("Welcome &lt;b&gt;Alice&lt;/b&gt;", web.Get(Page, farm => farm.Element("User").SetAttributeValue("Name", "<b>Alice</b>")));
+            Assert.Matches(@"Welcome\s*</form>", web.Get(Page, farm => farm.SetAttributeValue("CurrentUser", null)));
         }
 
         [Fact]

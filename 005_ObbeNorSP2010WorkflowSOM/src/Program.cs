@@ -25,47 +25,48 @@ namespace ObbeNor.SP2010.WorkflowSOM
         /// </summary>
         private static void StartWorkflowOnAllItems()
         {
-            SPSite site = new SPSite("http://portal.example/");
-            SPWeb web = site.OpenWeb();
-
-            // Get the SPList's instance
-            SPList list = web.Lists["ObbeNor CRM Offers"];
-
-            // Get the list's workflow associations
-            var workflowAssociations = list.WorkflowAssociations.Cast<SPWorkflowAssociation>();
-
-            // Get the CRM Offers Approval's workflow association
-            var wfAssociation = workflowAssociations.Where(wfa => wfa.Name == "CRMOffersApprovalWorkflow").FirstOrDefault();
-
-            // Make sure that the workflow association has been found
-            if (wfAssociation != null)
+            using (SPSite site = new SPSite("http://portal.example/"))
+            using (SPWeb web = site.OpenWeb())
             {
-                // Create CRMInitiationData object
-                CRMInitiationDataConfiguration cRMInitiationData = new CRMInitiationDataConfiguration { OfferManager = @"SP2010DEV\Administrator", ApprovalRequestNotes = "Please approve this offer" };
+                // Get the SPList's instance
+                SPList list = web.Lists["ObbeNor CRM Offers"];
 
-                // Convert the CRMInitiationData object to string
-                string initiationDataData = WorkflowUtility.SerializeData<CRMInitiationDataConfiguration>(cRMInitiationData);
+                // Get the list's workflow associations
+                var workflowAssociations = list.WorkflowAssociations.Cast<SPWorkflowAssociation>();
 
-                // Iterate over all items
-                foreach (SPListItem listItem in list.Items)
+                // Get the CRM Offers Approval's workflow association
+                var wfAssociation = workflowAssociations.Where(wfa => wfa.Name == "CRMOffersApprovalWorkflow").FirstOrDefault();
+
+                // Make sure that the workflow association has been found
+                if (wfAssociation != null)
                 {
-                    // Counts only instances of this same association that are still running.
-                    // Finished, cancelled or other workflows on the item do not block a new start,
-                    // so each item has at most one running instance of this workflow after the
-                    // loop.
-                    var runningWfCount = listItem.Workflows.Cast<SPWorkflow>().Where(wf => wf.AssociationId == wfAssociation.Id && wf.InternalState == SPWorkflowState.Running).Count();
+                    // Create CRMInitiationData object
+                    CRMInitiationDataConfiguration cRMInitiationData = new CRMInitiationDataConfiguration { OfferManager = @"SP2010DEV\Administrator", ApprovalRequestNotes = "Please approve this offer" };
 
-                    // Execute only if there is no active workflow instance runnign on that item!
-                    if (runningWfCount == 0)
+                    // Convert the CRMInitiationData object to string
+                    string initiationDataData = WorkflowUtility.SerializeData<CRMInitiationDataConfiguration>(cRMInitiationData);
+
+                    // Iterate over all items
+                    foreach (SPListItem listItem in list.Items)
                     {
-                        // Start the workflow instance on the current list item
-                        var wf = site.WorkflowManager.StartWorkflow(listItem, wfAssociation, initiationDataData);
-                
-                        // Print some feedback on the console window
-                        var instanceId = wf.InstanceId;
-                        // Prints only for items where a new instance was started. Items skipped
-                        // because they already have a running instance produce no output.
-                        Console.WriteLine("Started instance {0} on item {1}", instanceId, listItem.Title);
+                        // Counts only instances of this same association that are still running.
+                        // Finished, cancelled or other workflows on the item do not block a new start,
+                        // so each item has at most one running instance of this workflow after the
+                        // loop.
+                        var runningWfCount = listItem.Workflows.Cast<SPWorkflow>().Where(wf => wf.AssociationId == wfAssociation.Id && (wf.InternalState & SPWorkflowState.Running) == SPWorkflowState.Running).Count();
+
+                        // Execute only if there is no active workflow instance runnign on that item!
+                        if (runningWfCount == 0)
+                        {
+                            // Start the workflow instance on the current list item
+                            var wf = site.WorkflowManager.StartWorkflow(listItem, wfAssociation, initiationDataData);
+                    
+                            // Print some feedback on the console window
+                            var instanceId = wf.InstanceId;
+                            // Prints only for items where a new instance was started. Items skipped
+                            // because they already have a running instance produce no output.
+                            Console.WriteLine("Started instance {0} on item {1}", instanceId, listItem.Title);
+                        }
                     }
                 }
             }
@@ -133,50 +134,51 @@ namespace ObbeNor.SP2010.WorkflowSOM
         /// </summary>
         private static void CompletePendingTaskForRunningWorkflowOnItem()
         {
-            SPSite site = new SPSite("http://portal.example/");
-            SPWeb web = site.OpenWeb();
-
-            // Get the SPList's instance
-            SPList list = web.Lists["ObbeNor CRM Offers"];
-
-            // Get the first item in the list - in a real world scenario we will get an exact item
-            SPListItem item = list.Items[0];
-
-            // Get all active workflow instances running on the current item
-            SPWorkflowCollection wfCollection = site.WorkflowManager.GetItemActiveWorkflows(item);
-
-            // Get the first running workflows - in a real world scenario we will get an exact workflow with id or name
-            SPWorkflow wf = wfCollection[0];
-
-            // Get the instance id
-            Guid instanceId = wf.InstanceId;
-
-            // Create a new filter to get the running workflow
-            SPWorkflowFilter wfFilter = new SPWorkflowFilter(SPWorkflowState.Running, SPWorkflowState.None, SPWorkflowAssignedToFilter.None);
-
-            // Get the workflow pending tasks
-            SPWorkflowTaskCollection tasks = site.WorkflowManager.GetWorkflowTasks(item, instanceId, wfFilter);
-
-            // This query might return tasks of other workflow instances
-            if (tasks.Count == 1)
+            using (SPSite site = new SPSite("http://portal.example/"))
+            using (SPWeb web = site.OpenWeb())
             {
-                // Only reached when exactly one pending task was returned, so index 0 is that
-                // task. With zero or several tasks nothing is completed, so the tool never guesses
-                // which task belongs to this instance.
-                SPWorkflowTask task = tasks[0];
+                // Get the SPList's instance
+                SPList list = web.Lists["ObbeNor CRM Offers"];
 
-                System.Collections.Hashtable data = new Hashtable();
-                data[FieldsIds.ObbeNorCRMApprovalTaskStatus_Id] = "Completed";
-                data[FieldsIds.ObbeNorCRMApprovalTaskNotes_Id] = "Automatically approved!";
-                data[FieldsIds.ObbeNorCRMApprovalTaskOutcome_Id] = "Approved";
+                // Get the first item in the list - in a real world scenario we will get an exact item
+                SPListItem item = list.Items[0];
 
-                // AlterTask writes the hashtable values into the task's fields. The true argument
-                // makes it wait for the workflow to take up the change before returning. Status,
-                // notes and outcome are all set in one call, so the workflow sees a finished task
-                // in a single update.
-                SPWorkflowTask.AlterTask(task, data, true);
+                // Get all active workflow instances running on the current item
+                SPWorkflowCollection wfCollection = site.WorkflowManager.GetItemActiveWorkflows(item);
 
-                Console.WriteLine("Pending task automatically completed!");
+                // Get the first running workflows - in a real world scenario we will get an exact workflow with id or name
+                SPWorkflow wf = wfCollection[0];
+
+                // Get the instance id
+                Guid instanceId = wf.InstanceId;
+
+                // Create a new filter to get the running workflow
+                SPWorkflowFilter wfFilter = new SPWorkflowFilter(SPWorkflowState.Running, SPWorkflowState.None, SPWorkflowAssignedToFilter.None);
+
+                // Get the workflow pending tasks
+                SPWorkflowTaskCollection tasks = site.WorkflowManager.GetWorkflowTasks(item, instanceId, wfFilter);
+
+                // This query might return tasks of other workflow instances
+                if (tasks.Count == 1)
+                {
+                    // Only reached when exactly one pending task was returned, so index 0 is that
+                    // task. With zero or several tasks nothing is completed, so the tool never guesses
+                    // which task belongs to this instance.
+                    SPWorkflowTask task = tasks[0];
+
+                    System.Collections.Hashtable data = new Hashtable();
+                    data[FieldsIds.ObbeNorCRMApprovalTaskStatus_Id] = "Completed";
+                    data[FieldsIds.ObbeNorCRMApprovalTaskNotes_Id] = "Automatically approved!";
+                    data[FieldsIds.ObbeNorCRMApprovalTaskOutcome_Id] = "Approved";
+
+                    // AlterTask writes the hashtable values into the task's fields. The true argument
+                    // makes it wait for the workflow to take up the change before returning. Status,
+                    // notes and outcome are all set in one call, so the workflow sees a finished task
+                    // in a single update.
+                    SPWorkflowTask.AlterTask(task, data, true);
+
+                    Console.WriteLine("Pending task automatically completed!");
+                }
             }
         }
     }

@@ -19,9 +19,10 @@ namespace ObbeNor.SP2010.Search.WebParts.ObbeNorCoreResultsWebPart
         protected override void ModifyXsltArgumentList(ArgumentClassWrapper argList)
         {
             // The base arguments are added first, then CurrentUserName is added with an empty
-            // namespace for the results stylesheet.
+            // namespace for the results stylesheet; an anonymous visitor has no CurrentUser, so the
+            // name is empty.
             base.ModifyXsltArgumentList(argList);
-            string userDisplayName = SPContext.Current.Web.CurrentUser.Name;
+            string userDisplayName = SPContext.Current.Web.CurrentUser != null ? SPContext.Current.Web.CurrentUser.Name : string.Empty;
             argList.AddParameter("CurrentUserName", string.Empty, userDisplayName);
         }
 

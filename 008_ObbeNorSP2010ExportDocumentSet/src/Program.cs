@@ -26,8 +26,10 @@ namespace ObbeNor.SP2010.ExportDocumentSet
 
                             // FileMode.CreateNew throws IOException if a zip with this title
                             // already exists, so a rerun in the same folder, or two sets sharing a
-                            // title, stops the whole export at that item.
-                            using (FileStream fs = new FileStream(docSet.Item.Title + ".zip", FileMode.CreateNew, FileAccess.Write, FileShare.None))
+                            // title, stops the whole export at that item. Characters not allowed in a
+                            // file name, path separators among them, become underscores, so each zip
+                            // is written in the working folder.
+                            using (FileStream fs = new FileStream(string.Join("_", docSet.Item.Title.Split(Path.GetInvalidFileNameChars())) + ".zip", FileMode.CreateNew, FileAccess.Write, FileShare.None))
                             {
                                 using (BinaryWriter writer = new BinaryWriter(fs))
                                 {

@@ -11,30 +11,27 @@ namespace ObbeNor.SP2010.Activities
     {
         public static bool IsCheckedOutByUser(WorkflowContext context, string listId, int itemId, string loginName)
         {
-            using (SPWeb web = context.Web)
-            {
-                SPList list = web.Lists[Helper.GetListGuid(context, listId)];
-                SPListItem item = list.GetItemById(itemId);
+            // The web belongs to the workflow context, which disposes it.
+            SPWeb web = context.Web;
+            SPList list = web.Lists[Helper.GetListGuid(context, listId)];
+            SPListItem item = list.GetItemById(itemId);
 
-                if (item.File.CheckOutType != SPFile.SPCheckOutType.None && item.File.CheckedOutByUser.LoginName == loginName)
-                    return true;
+            if (item.File.CheckOutType != SPFile.SPCheckOutType.None && item.File.CheckedOutByUser.LoginName == loginName)
+                return true;
 
-                return false;
-            }            
+            return false;
         }
 
         public static bool FileNameExtension(WorkflowContext context, string listId, int itemId, string extension)
         {
-            using (SPWeb web = context.Web)
-            {
-                SPList list = web.Lists[Helper.GetListGuid(context, listId)];
-                SPListItem item = list.GetItemById(itemId);
+            SPWeb web = context.Web;
+            SPList list = web.Lists[Helper.GetListGuid(context, listId)];
+            SPListItem item = list.GetItemById(itemId);
 
-                if (item.File.Name.ToUpper().EndsWith(extension))
-                    return true;
+            if (item.File.Name.ToUpper().EndsWith(extension.ToUpper()))
+                return true;
 
-                return false;
-            }
+            return false;
         }
     }
 }

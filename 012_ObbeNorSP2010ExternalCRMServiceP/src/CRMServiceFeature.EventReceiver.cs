@@ -28,7 +28,7 @@ namespace ObbeNor.SP2010.ExternalCRMServicePackage.Features.CRMServiceFeature
                 // duplicate it; Name and Path together must locate the node so it can be removed
                 // later.
                 SPWebConfigModification m = new SPWebConfigModification();
-                m.Name = "CRMWorkflowService";
+                m.Name = "WorkflowService[@Class='ObbeNor.SP2010.ExternalCRMService.CRMService']";
                 m.Path = "configuration/SharePoint/WorkflowServices";
                 m.Owner = "ObbeNor";
                 m.Sequence = 0;
@@ -50,7 +50,7 @@ namespace ObbeNor.SP2010.ExternalCRMServicePackage.Features.CRMServiceFeature
             {
                 // Matches only by Name, so an entry with this name from another owner could be
                 // removed instead; keep the name in step with FeatureActivated.
-                SPWebConfigModification m = webApplication.WebConfigModifications.Where(mod => mod.Name == "CRMWorkflowService").FirstOrDefault();
+                SPWebConfigModification m = webApplication.WebConfigModifications.Where(mod => mod.Name == "WorkflowService[@Class='ObbeNor.SP2010.ExternalCRMService.CRMService']").FirstOrDefault();
 
                 // Nothing to remove when activation never ran for this web application.
                 if (m != null)

@@ -6,18 +6,20 @@ namespace ObbeNor.WCFCustomerService.ConsoleConsumer
         {
             // The parameterless proxy constructor reads its endpoint and binding from the
             // application's configuration file.
-            CustomersServiceReference.CustomersServiceClient client = new CustomersServiceReference.CustomersServiceClient();
-
-            CustomersServiceReference.Customers listResult = client.ListAllCustomers();
-            
-            foreach(CustomersServiceReference.Customer entry in listResult)
+            using (CustomersServiceReference.CustomersServiceClient client = new CustomersServiceReference.CustomersServiceClient())
             {
-                entry.Print();
-            }
+
+                CustomersServiceReference.Customers listResult = client.ListAllCustomers();
             
-            // The id is fixed, so every run fetches the same customer.
-            CustomersServiceReference.Customer getResult = client.GetCustomerById("ID001");
-            getResult.Print();
+                foreach(CustomersServiceReference.Customer entry in listResult)
+                {
+                    entry.Print();
+                }
+            
+                // The id is fixed, so every run fetches the same customer.
+                CustomersServiceReference.Customer getResult = client.GetCustomerById("ID001");
+                getResult.Print();
+            }
         }
     }
 }

@@ -21,9 +21,9 @@ namespace ObbeNor.SP2010.CustomPolicyWebPart.ShowWelcome
         {
             var webContext = SPControl.GetContextWeb(HttpContext.Current);
 
-            // The name goes into a LiteralControl unencoded, so any markup in the display name
-            // renders as HTML; CurrentUser is null for anonymous visitors, which throws here.
-            var textControl = new LiteralControl(string.Format("Welcome {0}", webContext.CurrentUser.Name));
+            // The display name is HTML-encoded, so markup in it shows as plain text; an anonymous
+            // visitor has no CurrentUser and is welcomed without a name.
+            var textControl = new LiteralControl(string.Format("Welcome {0}", webContext.CurrentUser != null ? HttpUtility.HtmlEncode(webContext.CurrentUser.Name) : string.Empty));
             this.Controls.Add(textControl);               
         }
     }

@@ -6,18 +6,19 @@ namespace ObbeNor.SP2010.UpgradeFeature
  {
   static void Main(string[] args)
   {
-   SPSite site = new SPSite("http://portal.example/");
-
-   bool installOnChildren = true;
-   // The same true value limits the query to features needing upgrade and forces each Upgrade
-   // call.
-   foreach (SPFeature feature in
-    site.QueryFeatures(SPFeatureScope.Site, installOnChildren))
+   using (SPSite site = new SPSite("http://portal.example/"))
    {
-    // feature.Version is the installed version; Definition.Version is the new one.
-    Console.WriteLine("Upgrading feature {0} from version {1} to version {2}", 
-     feature.Definition.DisplayName, feature.Version, feature.Definition.Version);
-    feature.Upgrade(installOnChildren);
+    bool installOnChildren = true;
+    // The same true value limits the query to features needing upgrade and forces each Upgrade
+    // call.
+    foreach (SPFeature feature in
+     site.QueryFeatures(SPFeatureScope.Site, installOnChildren))
+    {
+     // feature.Version is the installed version; Definition.Version is the new one.
+     Console.WriteLine("Upgrading feature {0} from version {1} to version {2}", 
+      feature.Definition.DisplayName, feature.Version, feature.Definition.Version);
+     feature.Upgrade(installOnChildren);
+    }
    }
   }
  }

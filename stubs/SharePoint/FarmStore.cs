@@ -11,6 +11,7 @@ using System.Xml.Linq;
 [assembly: InternalsVisibleTo("SharePointHost")]
 [assembly: InternalsVisibleTo("Microsoft.SharePoint.PowerShell")]
 [assembly: InternalsVisibleTo("SharePointWeb")]
+[assembly: InternalsVisibleTo("ObbeNor.Tests")]
 
 namespace Microsoft.SharePoint
 {

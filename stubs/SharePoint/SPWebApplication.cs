@@ -5,6 +5,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Xml.Linq;
+using System.Xml.XPath;
 
 namespace Microsoft.SharePoint.Administration
 {
@@ -98,9 +99,9 @@ namespace Microsoft.SharePoint.Administration
                         parent.Add(child = new XElement(step));
                     parent = child;
                 }
-                XElement node = XElement.Parse(m.Get("Value"));
-                if (!parent.Elements().Any(e => XNode.DeepEquals(e, node)))
-                    parent.Add(node);
+                // The modification's name is the XPath of its node under the path.
+                if (parent.XPathSelectElement(m.Get("Name")) == null)
+                    parent.Add(XElement.Parse(m.Get("Value")));
             }
             return config;
         }

@@ -21,10 +21,12 @@ namespace ObbeNor.SP2013.ContactsAppAutoHostedWeb.Pages {
       // credentials come from the add-in database.
       var builder = new System.Data.EntityClient.EntityConnectionStringBuilder(System.Configuration.ConfigurationManager.ConnectionStrings["ContactEntities"].ConnectionString);
       builder.ProviderConnectionString = connection.ConnectionString;
-      var context = new ObbeNor.SP2013.ContactsAppAutoHosted.EF.ContactEntities(builder.ConnectionString);
-      // ToList runs the query here, so every stored contact is loaded before binding.
-      gridContacts.DataSource = context.Contacts.ToList();
-      gridContacts.DataBind();
+      using (var context = new ObbeNor.SP2013.ContactsAppAutoHosted.EF.ContactEntities(builder.ConnectionString)) {
+        // ToList runs the query here, so every stored contact is loaded before binding and before
+        // the context and its connection are disposed.
+        gridContacts.DataSource = context.Contacts.ToList();
+        gridContacts.DataBind();
+      }
         }
     }
 }
