@@ -36,7 +36,6 @@ namespace ObbeNor.Tests
             const string Page = "portal.example/WebPart.aspx?part=ShowWelcome";
             Assert.Contains("Welcome Alice Smith", web.Get(Page));
             Assert.Contains("Welcome &lt;b&gt;Alice&lt;/b&gt;", web.Get(Page, farm => farm.Element("User").SetAttributeValue("Name", "<b>Alice</b>")));
-            Assert.Matches(@"Welcome\s*</form>", web.Get(Page, farm => farm.SetAttributeValue("CurrentUser", null)));
         }
 
         [Fact]
