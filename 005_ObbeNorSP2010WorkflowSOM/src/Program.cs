@@ -41,10 +41,10 @@ namespace ObbeNor.SP2010.WorkflowSOM
                 if (wfAssociation != null)
                 {
                     // Create CRMInitiationData object
-                    CRMInitiationDataConfiguration cRMInitiationData = new CRMInitiationDataConfiguration { OfferManager = @"SP2010DEV\Administrator", ApprovalRequestNotes = "Please approve this offer" };
+                    CRMInitiationDataConfiguration crmInitiationData = new CRMInitiationDataConfiguration { OfferManager = @"SP2010DEV\Administrator", ApprovalRequestNotes = "Please approve this offer" };
 
                     // Convert the CRMInitiationData object to string
-                    string initiationDataData = WorkflowUtility.SerializeData<CRMInitiationDataConfiguration>(cRMInitiationData);
+                    string initiationData = WorkflowUtility.SerializeData<CRMInitiationDataConfiguration>(crmInitiationData);
 
                     // Iterate over all items
                     foreach (SPListItem listItem in list.Items)
@@ -59,7 +59,7 @@ namespace ObbeNor.SP2010.WorkflowSOM
                         if (runningWfCount == 0)
                         {
                             // Start the workflow instance on the current list item
-                            var wf = site.WorkflowManager.StartWorkflow(listItem, wfAssociation, initiationDataData);
+                            var wf = site.WorkflowManager.StartWorkflow(listItem, wfAssociation, initiationData);
                     
                             // Print some feedback on the console window
                             var instanceId = wf.InstanceId;

@@ -20,9 +20,9 @@ namespace ObbeNor.SP2010.SandboxValidator.Features.SandboxValidatorFeature {
 		/// are checked while the feature is active.
 		/// </summary>
 		public override void FeatureActivated(SPFeatureReceiverProperties properties) {
-			var webService = SPUserCodeService.Local;
-			var validator = new ObbeNorSolutionValidator(webService);
-			webService.SolutionValidators.Add(validator);
+			var userCodeService = SPUserCodeService.Local;
+			var validator = new ObbeNorSolutionValidator(userCodeService);
+			userCodeService.SolutionValidators.Add(validator);
 		}
 
 		/// <summary>
@@ -30,9 +30,9 @@ namespace ObbeNor.SP2010.SandboxValidator.Features.SandboxValidatorFeature {
 		/// to find the one added on activation.
 		/// </summary>
 		public override void FeatureDeactivating(SPFeatureReceiverProperties properties) {
-			var webService = SPUserCodeService.Local;
-			var validator = new ObbeNorSolutionValidator(webService);
-			webService.SolutionValidators.Remove(validator.Id);
+			var userCodeService = SPUserCodeService.Local;
+			var validator = new ObbeNorSolutionValidator(userCodeService);
+			userCodeService.SolutionValidators.Remove(validator.Id);
 		}
 	}
 }
