@@ -51,7 +51,7 @@ namespace ObbeNor.SP2010.SanboxedWebPartWithFullTrust.ShowNWindCustomers
                     this.gridCustomers = new GridView();
                     // The grid is added before DataBind so it is part of the control tree when it
                     // binds.
-                    this.Controls.Add((Control)this.gridCustomers);
+                    this.Controls.Add(this.gridCustomers);
 
                     this.gridCustomers.DataSource = data;
                     this.gridCustomers.DataBind();

@@ -11,9 +11,7 @@ namespace ObbeNor.SP2010.SampleDocumentIDProvider {
         }
         // 指定したドキュメントの Document ID を生成する
         public override string GenerateDocumentId(Microsoft.SharePoint.SPListItem listItem) {
-            string documentId =
-                $"ID{Guid.NewGuid().ToString("N")}";
-            return documentId;
+            return $"ID{Guid.NewGuid().ToString("N")}";
         }
         // ドキュメントの一意な ID を指定したとき、そのドキュメントの URL を返却する
         public override string[] GetDocumentUrlsById(SPSite site, string documentId) {

@@ -23,7 +23,7 @@ namespace ObbeNor.SP2010.ProtocolServiceApp.PowerShellRegistration
         private string _name;
         private SPIisWebServiceApplicationPoolPipeBind _applicationPool;
         private string _databaseName;
-        private string _databaseSever;
+        private string _databaseServer;
         private string _failoverDatabaseServer;
         private PSCredential _databaseCredentials;
 
@@ -55,8 +55,8 @@ namespace ObbeNor.SP2010.ProtocolServiceApp.PowerShellRegistration
         [ValidateNotNullOrEmpty]
         public string DatabaseServer
         {
-            get { return this._databaseSever; }
-            set { this._databaseSever = value; }
+            get { return this._databaseServer; }
+            set { this._databaseServer = value; }
         }
 
         [Parameter(ParameterSetName = DatabaseServerParameterSetName, Mandatory = false)]
@@ -96,8 +96,7 @@ namespace ObbeNor.SP2010.ProtocolServiceApp.PowerShellRegistration
                 WriteError(new InvalidOperationException("Protocol Service application exists."), ErrorCategory.ResourceExists, protocolServiceApplication);
                 SkipProcessCurrentRecord();
             }
-            SPIisWebServiceApplicationPool spIisWebServiceApplicationPool = null;
-            spIisWebServiceApplicationPool = this.ApplicationPool.Read();
+            SPIisWebServiceApplicationPool spIisWebServiceApplicationPool = this.ApplicationPool.Read();
             if (null == spIisWebServiceApplicationPool)
             {
                 WriteError(new InvalidOperationException("The specified application pool could not be found."), ErrorCategory.InvalidArgument, this);

@@ -8,9 +8,6 @@ using System.Web.UI.WebControls;
 namespace ObbeNor.SP2013.ContactsAppAutoHostedWeb.Pages {
     public partial class Default : System.Web.UI.Page {
         protected void Page_Load(object sender, EventArgs e) {
-            string token = TokenHelper.GetContextTokenFromRequest(this.Page.Request);
-            string hostWeb = this.Page.Request["SPHostUrl"];
-
             bindContacts();
         }
 
